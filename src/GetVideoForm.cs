@@ -84,6 +84,8 @@ namespace FENSALIO
                 // Each .trp segment is a piece of one recording, and all of them are appended in
                 // turn to a single output stream.
                 FileInfo[] files = new DirectoryInfo(Settings.CurrentConnection.FsPath + "\\" + _mf.SubDir + "\\~aufnahme").GetFiles("aufnahme??.trp");
+                // Sorted by name, because not every file system lists the parts in order.
+                Array.Sort(files, delegate(FileInfo a, FileInfo b) { return string.CompareOrdinal(a.Name, b.Name); });
                 foreach (FileInfo fi in files)
                     totalSize += fi.Length;
 
@@ -131,8 +133,8 @@ namespace FENSALIO
                 foreach (FtpDirEntry fi in files)
                 {
                     // Only names ending in ".trp" count. They are fetched in the order the server
-                    // lists them, while the disk path uses the pattern aufnahme??.trp in the order
-                    // GetFiles returns.
+                    // lists them, while the disk path uses the pattern aufnahme??.trp in name
+                    // order.
                     if (fi.Name.EndsWith(".trp"))
                     {
                         TrpFile f = GetFtpFileinfo(fi);

@@ -80,6 +80,7 @@ namespace FENSALIO
 				return;
 			}
 			string[] files = Directory.GetFiles(path + "~aufnahme", "*.trp");
+			Array.Sort(files, StringComparer.Ordinal);
 			if (files.Length == 0)
 			{
 				txtResult.Text = "Keine Aufnahmedateien (aufnahme00.trp, ...) vorhanden!";
