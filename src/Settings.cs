@@ -46,22 +46,15 @@ namespace FENSALIO
         /// </summary>
         public static bool Converted = false;
 
-        public static string VlcPath = "";
-        public static string TmpPath = "";
-        public static bool ClearTemp = false;
-        public static int PreviewLen = 60;
-        public static bool EncodingPreview = false;
-        public static bool EncodeMultithreaded = true;
-        public static bool EncodeSDinAVC = false;
-        public static bool EncodeHQ = false;
-        public static int Scaler = 2;
-        public static int EncoderPriority = 1;
+        // Set by Load, to the stored value or the default.
+        public static string VlcPath, TmpPath;
+        public static bool ClearTemp, EncodingPreview, EncodeMultithreaded, EncodeSDinAVC, EncodeHQ;
+        public static int PreviewLen, Scaler, EncoderPriority;
         // Slot order: MPEG-2 16:9, MPEG-2 4:3, AVC 16:9, AVC 4:3, 720p, 1080i.
-        public static int[] BitratesNormal = new int[] { 6000, 5000, 3000, 2500, 8000, 12000 };
-        public static int[] BitratesHigh = new int[] { 8000, 7000, 4500, 4000, 12000, 16000 };
-        public static string PlayerDesc1 = "", PlayerPath1 = "", PlayerOptions1 = "";
-        public static string PlayerDesc2 = "", PlayerPath2 = "", PlayerOptions2 = "";
-        public static string PlayerDesc3 = "", PlayerPath3 = "", PlayerOptions3 = "";
+        public static int[] BitratesNormal, BitratesHigh;
+        public static string PlayerDesc1, PlayerPath1, PlayerOptions1;
+        public static string PlayerDesc2, PlayerPath2, PlayerOptions2;
+        public static string PlayerDesc3, PlayerPath3, PlayerOptions3;
 
         private static Dictionary<string, Dictionary<string, string>> _values = new Dictionary<string, Dictionary<string, string>>();
 
@@ -101,27 +94,27 @@ namespace FENSALIO
             }
             CurrentConnection = Connections[0];
 
-            VlcPath = GetSetting("Common", "VlcPath", VlcPath);
-            TmpPath = GetSetting("Encode", "TmpPath", TmpPath);
-            ClearTemp = GetBool("Encode", "ClearTemp", ClearTemp);
-            PreviewLen = GetInt("Encode", "PreviewLen", PreviewLen);
-            EncodingPreview = GetBool("Encode", "EncodingPreview", EncodingPreview);
-            EncodeMultithreaded = GetBool("Encode", "EncodeMultithreaded", EncodeMultithreaded);
-            EncodeSDinAVC = GetBool("Encode", "EncodeSDinAVC", EncodeSDinAVC);
-            EncodeHQ = GetBool("Encode", "EncodeHQ", EncodeHQ);
-            Scaler = GetInt("Encode", "Scaler", Scaler);
-            EncoderPriority = GetInt("Encode", "EncoderPriority", EncoderPriority);
-            BitratesNormal = GetInts("Encode", "BitratesNormal", BitratesNormal);
-            BitratesHigh = GetInts("Encode", "BitratesHigh", BitratesHigh);
-            PlayerDesc1 = GetSetting("Player", "PlayerDesc1", PlayerDesc1);
-            PlayerPath1 = GetSetting("Player", "PlayerPath1", PlayerPath1);
-            PlayerOptions1 = GetSetting("Player", "PlayerOptions1", PlayerOptions1);
-            PlayerDesc2 = GetSetting("Player", "PlayerDesc2", PlayerDesc2);
-            PlayerPath2 = GetSetting("Player", "PlayerPath2", PlayerPath2);
-            PlayerOptions2 = GetSetting("Player", "PlayerOptions2", PlayerOptions2);
-            PlayerDesc3 = GetSetting("Player", "PlayerDesc3", PlayerDesc3);
-            PlayerPath3 = GetSetting("Player", "PlayerPath3", PlayerPath3);
-            PlayerOptions3 = GetSetting("Player", "PlayerOptions3", PlayerOptions3);
+            VlcPath = GetSetting("Common", "VlcPath", "");
+            TmpPath = GetSetting("Encode", "TmpPath", "");
+            ClearTemp = GetBool("Encode", "ClearTemp", false);
+            PreviewLen = GetInt("Encode", "PreviewLen", 60);
+            EncodingPreview = GetBool("Encode", "EncodingPreview", false);
+            EncodeMultithreaded = GetBool("Encode", "EncodeMultithreaded", true);
+            EncodeSDinAVC = GetBool("Encode", "EncodeSDinAVC", false);
+            EncodeHQ = GetBool("Encode", "EncodeHQ", false);
+            Scaler = GetInt("Encode", "Scaler", 2);
+            EncoderPriority = GetInt("Encode", "EncoderPriority", 1);
+            BitratesNormal = GetInts("Encode", "BitratesNormal", new int[] { 6000, 5000, 3000, 2500, 8000, 12000 });
+            BitratesHigh = GetInts("Encode", "BitratesHigh", new int[] { 8000, 7000, 4500, 4000, 12000, 16000 });
+            PlayerDesc1 = GetSetting("Player", "PlayerDesc1", "");
+            PlayerPath1 = GetSetting("Player", "PlayerPath1", "");
+            PlayerOptions1 = GetSetting("Player", "PlayerOptions1", "");
+            PlayerDesc2 = GetSetting("Player", "PlayerDesc2", "");
+            PlayerPath2 = GetSetting("Player", "PlayerPath2", "");
+            PlayerOptions2 = GetSetting("Player", "PlayerOptions2", "");
+            PlayerDesc3 = GetSetting("Player", "PlayerDesc3", "");
+            PlayerPath3 = GetSetting("Player", "PlayerPath3", "");
+            PlayerOptions3 = GetSetting("Player", "PlayerOptions3", "");
         }
 
         public static void Save()

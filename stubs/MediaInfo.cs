@@ -46,7 +46,8 @@ namespace FENSALIO
 
         public int Open(string fileName)
         {
-            return (int)MediaInfoA_Open(_handle, Utf8(fileName));
+            // The program builds paths with backslashes, which the library does not map.
+            return (int)MediaInfoA_Open(_handle, Utf8(fileName.Replace('\\', System.IO.Path.DirectorySeparatorChar)));
         }
 
         public void Close()

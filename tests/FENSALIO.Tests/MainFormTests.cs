@@ -142,5 +142,117 @@ namespace FENSALIO.Tests
                 }
             }
         }
+            [Fact]
+        public void RepairAnalysesThePartsAndWritesTheFilesAnew()
+        {
+            string root = Ui.Dir("repair");
+            string dir = Ui.Recording(root, "Film", 1, 3);
+            Ui.LocalSettings(root);
+            string analysis = null;
+            using (MainForm form = Ui.StartMainForm())
+            using (Ui.Dialogs dialogs = Ui.Answer(f =>
+            {
+                if (!(f is RepairForm)) return false;
+                File.Delete(Path.Combine(dir, "info.xml"));
+                Ui.Click(f, "btnAnalyse_Click");
+                analysis = Ui.Get<TextBox>(f, "txtResult").Text;
+                Ui.Click(f, "btnRepair_Click");
+                return true;
+            }))
+            {
+                Ui.Click(form, "tsmRepair_Click");
+                Assert.Contains("Reparatur durchgeführt!\nViel Glück ;-)", dialogs.Messages);
+            }
+            Assert.StartsWith("Größe: " + new FileInfo(Ui.Ts169).Length.ToString("N0") + " Byte (3 Dateien)\r\nGesamtdauer: 0:00:0", analysis);
+            Assert.Contains("info.xml scheint NICHT in Ordnung zu sein.", analysis);
+            Assert.Contains("aufnahme.ifo scheint in Ordnung zu sein.", analysis);
+            Assert.Contains("aufnahme.idx scheint NICHT in Ordnung zu sein.", analysis);
+            Assert.Contains("<Title>Film</Title>", File.ReadAllText(Path.Combine(dir, "info.xml")));
+            Assert.Equal(724, new FileInfo(Path.Combine(dir, "aufnahme.ifo")).Length);
+            Assert.True(new FileInfo(Path.Combine(dir, "~aufnahme", "aufnahme.idx")).Length > 16 * 50);
+        }
+
+        [Fact]
+        public void PlayWritesThePlaylistAndStartsThePlayer()
+        {
+            string root = Ui.Dir("play");
+            string dir = Ui.Recording(root, "Film", 1, 3);
+            Ui.LocalSettings(root);
+            string player = Path.Combine(root, "vlc.exe"), args = Path.Combine(root, "args.txt");
+            File.WriteAllText(player, "#!/bin/sh\necho \"$@\" > '" + args + "'\n");
+            Ui.Run("chmod", "+x \"" + player + "\"");
+            string playlist = Application.StartupPath + "\\play.m3u";
+            using (MainForm form = Ui.StartMainForm())
+            {
+                Settings.VlcPath = root;
+                Settings.PlayerDesc1 = "Player";
+                Settings.PlayerPath1 = player;
+                Settings.PlayerOptions1 = "--fullscreen";
+                foreach (string item in new[] { "tsmPlayVLC", "tsmPlayPlayer1" })
+                {
+                    File.Delete(args);
+                    Ui.Call(form, "tsmPlayPlayer_Click", Ui.Get<ToolStripMenuItem>(form, item), EventArgs.Empty);
+                    for (int i = 0; i < 50 && !File.Exists(args); i++) System.Threading.Thread.Sleep(100);
+                    string expected = (item == "tsmPlayVLC" ? "" : "--fullscreen ") + playlist;
+                    Assert.Equal(expected, File.ReadAllText(args).Trim());
+                }
+            }
+            string[] parts = File.ReadAllLines(playlist);
+            Assert.Equal(3, parts.Length);
+            Assert.EndsWith("aufnahme00.trp", parts[0]);
+            Assert.EndsWith("aufnahme02.trp", parts[2]);
+        }
+
+        [Fact]
+        public void CopyAndMoveBetweenTwoLocalConnections()
+        {
+            string root1 = Ui.Dir("copy1"), root2 = Ui.Dir("copy2");
+            string dir = Ui.Recording(root1, "Film", 1, 2);
+            string name = Path.GetFileName(dir);
+            Ui.LocalSettings(root1);
+            Settings.Connections[1].IsActive = true;
+            Settings.Connections[1].FsPath = root2;
+            Settings.Save();
+            using (MainForm form = Ui.StartMainForm())
+            {
+                Ui.Call(form, "ctxList_Opening", null, new System.ComponentModel.CancelEventArgs());
+                Ui.Call(form, "tsmCopyMoveTo_Click", Ui.Get<ToolStripMenuItem>(form, "tsmCopyTo2"), EventArgs.Empty);
+                Assert.Equal(File.ReadAllBytes(Path.Combine(dir, "~aufnahme", "aufnahme01.trp")), File.ReadAllBytes(Path.Combine(root2, name, "~aufnahme", "aufnahme01.trp")));
+                Assert.True(File.Exists(Path.Combine(root2, name, "info.xml")));
+                Assert.Single(Ui.Get<ListView>(form, "lvFiles2").Items);
+
+                Directory.Delete(dir, true);
+                Ui.Get<TabControl>(form, "tcConnections").SelectedIndex = 1;
+                Application.DoEvents();
+                Ui.Get<ListView>(form, "lvFiles2").Items[0].Selected = true;
+                Ui.Call(form, "ctxList_Opening", null, new System.ComponentModel.CancelEventArgs());
+                Ui.Call(form, "tsmCopyMoveTo_Click", Ui.Get<ToolStripMenuItem>(form, "tsmMoveTo1"), EventArgs.Empty);
+                Assert.False(Directory.Exists(Path.Combine(root2, name)));
+                Assert.Equal(3, Directory.GetFiles(Path.Combine(dir, "~aufnahme")).Length);
+                Assert.Single(Ui.Get<ListView>(form, "lvFiles1").Items);
+                Assert.Empty(Ui.Get<ListView>(form, "lvFiles2").Items);
+            }
+        }
+
+        [Fact]
+        public void InfoShowsTheVersionAndAnUnhandledExceptionShowsAppError()
+        {
+            string version = null, error = null;
+            using (Ui.Answer(f =>
+            {
+                if (f is AboutForm) version = Ui.Get<Label>(f, "lblVersion").Text;
+                if (f is AppError) error = Ui.Get<TextBox>(f, "txtError").Text;
+                return false;
+            }))
+            {
+                Ui.LocalSettings(Ui.Dir("info"));
+                using (MainForm form = Ui.StartMainForm()) Ui.Click(form, "tsiInfo_Click");
+                Type program = typeof(MainForm).Assembly.GetType("FENSALIO.Program");
+                program.GetMethod("CurrentDomain_UnhandledException", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                    .Invoke(null, new object[] { null, new UnhandledExceptionEventArgs(new InvalidOperationException("kaputt"), false) });
+            }
+            Assert.Equal("Version 2.1.0", version);
+            Assert.StartsWith("System.InvalidOperationException: kaputt", error);
+        }
     }
 }

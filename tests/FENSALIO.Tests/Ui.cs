@@ -76,10 +76,14 @@ namespace FENSALIO.Tests
                 _timer.Start();
             }
 
+            /// <summary>
+            /// The dialogs are disposed here, so none is left to a finalizer.
+            /// </summary>
             public void Dispose()
             {
                 _timer.Stop();
                 _timer.Dispose();
+                foreach (Form f in _seen) f.Dispose();
             }
         }
 
