@@ -86,9 +86,16 @@ namespace FENSALIO
             return list;
         }
 
+        /// <summary>
+        /// The names of the plain files in the current directory; the callers copy them one by
+        /// one.
+        /// </summary>
         public string[] GetFilelist()
         {
-            return ReadLines("NLST").ToArray();
+            List<string> names = new List<string>();
+            foreach (FtpDirEntry entry in Dir())
+                if (!entry.IsDirectory) names.Add(entry.Name);
+            return names.ToArray();
         }
 
         public void GetFile(string remoteFile, string localFile, FtpFileTransferType type)
