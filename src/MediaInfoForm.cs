@@ -35,6 +35,8 @@ namespace FENSALIO
                 Logger.Log("MediaInfoForm", LogLevel.Info, filename + ": " + e.Message);
                 return "Die Datei konnte nicht eingelesen werden:\r\n" + e.Message;
             }
+            // MediaInfo names no container for what it can't read.
+            if (mfi.Container.Length == 0) return "Die Datei konnte nicht eingelesen werden.";
             StringBuilder sb = new StringBuilder();
             sb.AppendFormat("Datei: {0}\r\n{1}\r\n\r\n", filename, mfi);
             VideoInfo v = mfi.Video;
