@@ -145,16 +145,16 @@ namespace FENSALIO
         }
 
         /// <summary>
-        /// MPEG audio, AAC and AC3; private data (0x06) counts as audio when it carries an AC3
-        /// descriptor.
+        /// MPEG audio, AAC and AC3; private data (0x06), in which mencoder writes copied audio,
+        /// counts as audio unless it carries a teletext or subtitle descriptor.
         /// </summary>
         private static bool IsAudio(int streamType, byte[] buf, int descriptors, int length)
         {
             if (streamType == 0x03 || streamType == 0x04 || streamType == 0x0F || streamType == 0x11 || streamType == 0x81) return true;
             if (streamType != 0x06) return false;
             for (int d = descriptors; d + 2 <= descriptors + length; d += 2 + buf[d + 1])
-                if (buf[d] == 0x6A || buf[d] == 0x7A) return true;
-            return false;
+                if (buf[d] == 0x56 || buf[d] == 0x59) return false;
+            return true;
         }
 
         /// <summary>

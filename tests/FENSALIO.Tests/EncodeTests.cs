@@ -1,0 +1,129 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace FENSALIO.Tests
+{
+    /// <summary>
+    /// Neues Video: a video file or a DVD title turned into a recording.
+    /// </summary>
+    public class EncodeTests
+    {
+        static string StreamIds(string file)
+        {
+            string ids = Ui.Run("ffprobe", "-v error -show_entries stream=codec_name,id -of csv=p=0 \"" + file + "\"");
+            return string.Join(" ", ids.Split('\n').Select(l => l.Trim(',', ' ')).Where(l => l.Length > 0).Distinct());
+        }
+
+        /// <summary>
+        /// Neues Video from the toolbar: the source is loaded, prepare fills in the dialog, Start
+        /// runs; the messages shown are returned.
+        /// </summary>
+        static string[] NewVideo(MainForm form, Action<EncodeForm> prepare)
+        {
+            using (Ui.Dialogs dialogs = Ui.Answer(f =>
+            {
+                EncodeForm ef = f as EncodeForm;
+                if (ef == null) return false;
+                prepare(ef);
+                Ui.Click(ef, "btnStart_Click");
+                if (ef.Visible) ef.Close();
+                return true;
+            }))
+            {
+                Ui.Call(form, "tsTools_ItemClicked", null, new ToolStripItemClickedEventArgs(Ui.Get<ToolStripButton>(form, "tsbNewFile")));
+                return dialogs.Messages.ToArray();
+            }
+        }
+
+        static string Analysis(string dir)
+        {
+            using (RepairForm repair = new RepairForm(dir))
+            {
+                Ui.Click(repair, "btnAnalyse_Click");
+                return Ui.Get<TextBox>(repair, "txtResult").Text;
+            }
+        }
+
+        [Fact]
+        public void NewVideoFromAFileBecomesARecording()
+        {
+            string root = Ui.Dir("encode");
+            Ui.LocalSettings(root);
+            int format = -1;
+            using (MainForm form = Ui.StartMainForm())
+            {
+                string[] messages = NewVideo(form, ef =>
+                {
+                    ef.LoadSource(Ui.Ts169, false);
+                    format = Ui.Get<ComboBox>(ef, "cboFormat").SelectedIndex;
+                    Ui.Get<TextBox>(ef, "txtTitle").Text = "Neuer Film";
+                    Ui.Get<ComboBox>(ef, "cboCategory").SelectedIndex = 2;
+                });
+                Assert.Equal(new[] { "Das Video wurde erstellt." }, messages);
+                Assert.Equal("Neuer Film", Ui.Get<ListView>(form, "lvFiles1").Items[0].Text);
+            }
+            Assert.Equal(0, format);
+            string dir = Directory.GetDirectories(root).Single();
+            Assert.Matches("/Neuer Film-\\d{4}-\\d\\d-\\d\\dT\\d\\d-\\d\\d-\\d\\d$", dir);
+            Assert.Equal("mpeg2video,0x9ff mp2,0xa00", StreamIds(Path.Combine(dir, "~aufnahme", "aufnahme00.trp")));
+            string analysis = Analysis(dir);
+            Assert.Contains("(1 Datei)\r\nGesamtdauer: 0:00:0", analysis);
+            Assert.DoesNotContain("NICHT", analysis);
+            string xml = File.ReadAllText(Path.Combine(dir, "info.xml"));
+            Assert.Contains("<F16to9>true</F16to9>", xml);
+            Assert.Contains("<KathreinTopic>2</KathreinTopic>", xml);
+        }
+
+        [Fact]
+        public void PreviewOfASecondAudioStreamInAc3()
+        {
+            string root = Ui.Dir("encode-ac3");
+            Ui.LocalSettings(root);
+            Settings.PreviewLen = 2;
+            using (MainForm form = Ui.StartMainForm())
+            {
+                Settings.PreviewLen = 2;
+                Settings.EncodeSDinAVC = true;
+                Settings.EncodingPreview = true;
+                string[] messages = NewVideo(form, ef =>
+                {
+                    ef.LoadSource(ExtrasTests.TwoAudio, false);
+                    CheckedListBox audio = Ui.Get<CheckedListBox>(ef, "clbAudio");
+                    audio.SetItemChecked(0, false);
+                    audio.SetItemChecked(1, true);
+                    audio.SelectedIndex = 1;
+                    Ui.Get<TextBox>(ef, "txtTitle").Text = "Vorschau";
+                    Ui.Get<CheckBox>(ef, "chkPreviewOnly").Checked = true;
+                });
+                Assert.Equal(new[] { "Das Video wurde erstellt." }, messages);
+            }
+            string dir = Directory.GetDirectories(root).Single();
+            string trp = Path.Combine(dir, "~aufnahme", "aufnahme00.trp");
+            Assert.Equal("h264,0x9ff ac3,0xa00", StreamIds(trp));
+            double seconds = double.Parse(Ui.Run("ffprobe", "-v error -show_entries format=duration -of csv=p=0 \"" + trp + "\""), System.Globalization.CultureInfo.InvariantCulture);
+            Assert.InRange(seconds, 1.5, 3.5);
+            Assert.Contains("<F16to9>false</F16to9>", File.ReadAllText(Path.Combine(dir, "info.xml")));
+        }
+
+        [Fact]
+        public void AnEmptyTitleIsRefused()
+        {
+            string root = Ui.Dir("encode-notitle");
+            Ui.LocalSettings(root);
+            using (MainForm form = Ui.StartMainForm())
+            {
+                string[] messages = NewVideo(form, ef =>
+                {
+                    Ui.Click(ef, "btnStart_Click");
+                    ef.LoadSource(Ui.Ts169, false);
+                    Ui.Get<TextBox>(ef, "txtTitle").Text = " ";
+                });
+                Assert.Equal(new[] { "Bitte eine Quelle (Datei oder DVD) wählen!", "Bitte einen Titel angeben!" }, messages);
+            }
+            Assert.Empty(Directory.GetDirectories(root));
+        }
+    }
+}
