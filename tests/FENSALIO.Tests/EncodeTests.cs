@@ -18,13 +18,18 @@ namespace FENSALIO.Tests
         }
 
         /// <summary>
-        /// Neues Video from the toolbar: the source is loaded, prepare fills in the dialog, Start
+        /// Neues Video from the toolbar: prepare loads the source and fills in the dialog, Start
         /// runs; the messages shown are returned.
         /// </summary>
-        static string[] NewVideo(MainForm form, Action<EncodeForm> prepare)
+        static string[] NewVideo(MainForm form, Action<EncodeForm> prepare, Action<Form> chooseDvdTitle = null)
         {
             using (Ui.Dialogs dialogs = Ui.Answer(f =>
             {
+                if (f is DvdTitleForm && chooseDvdTitle != null)
+                {
+                    chooseDvdTitle(f);
+                    return true;
+                }
                 EncodeForm ef = f as EncodeForm;
                 if (ef == null) return false;
                 prepare(ef);
@@ -124,6 +129,64 @@ namespace FENSALIO.Tests
                 Assert.Equal(new[] { "Bitte eine Quelle (Datei oder DVD) wählen!", "Bitte einen Titel angeben!" }, messages);
             }
             Assert.Empty(Directory.GetDirectories(root));
+        }
+            [Fact]
+        public void NewVideoIsUploadedToTheReceiver()
+        {
+            const string video = "/tmp/usb/sda1/brilavel/video";
+            foreach (string d in Directory.GetDirectories(video)) Directory.Delete(d, true);
+            Ui.LocalSettings("");
+            Connection c = Settings.Connections[0];
+            c.UseFs = false;
+            c.IpAddress = "127.0.0.1";
+            c.FtpUser = c.FtpPassword = "receiver";
+            c.FtpPath = video;
+            Settings.Save();
+            using (MainForm form = Ui.StartMainForm())
+            {
+                string[] messages = NewVideo(form, ef =>
+                {
+                    ef.LoadSource(Ui.Ts169, false);
+                    Ui.Get<TextBox>(ef, "txtTitle").Text = "Hochgeladen";
+                });
+                Assert.Equal(new[] { "Das Video wurde erstellt." }, messages);
+                Assert.Equal("Hochgeladen", Ui.Get<ListView>(form, "lvFiles1").Items[0].Text);
+            }
+            string dir = Directory.GetDirectories(video).Single();
+            Assert.Equal("mpeg2video,0x9ff mp2,0xa00", StreamIds(Path.Combine(dir, "~aufnahme", "aufnahme00.trp")));
+            Assert.DoesNotContain("NICHT", Analysis(dir));
+        }
+
+        [Fact]
+        public void DvdTitleIsEncodedAndTheShutdownAsked()
+        {
+            string dvd = Path.Combine(Path.GetTempPath(), "fensalio-media", "dvd");
+            if (!Directory.Exists(Path.Combine(dvd, "VIDEO_TS")))
+            {
+                string mpg = Ui.Media("dvd.mpg", "-f lavfi -i testsrc=size=720x576:rate=25 -f lavfi -i sine=sample_rate=48000 -t 4 -target pal-dvd -aspect 16:9");
+                Ui.Run("sh", "-c \"VIDEO_FORMAT=PAL dvdauthor -o '" + dvd + "' -t '" + mpg + "' && VIDEO_FORMAT=PAL dvdauthor -o '" + dvd + "' -T\"");
+            }
+            string root = Ui.Dir("encode-dvd");
+            Ui.LocalSettings(root);
+            int titles = 0;
+            MainForm form = Ui.StartMainForm();
+            string[] messages = NewVideo(form, ef =>
+            {
+                ef.LoadSource(dvd, true);
+                Ui.Get<TextBox>(ef, "txtTitle").Text = "DVD";
+                Ui.Get<CheckBox>(ef, "chkShutdown").Checked = true;
+            }, f =>
+            {
+                titles = Ui.Get<ListView>(f, "lvTitles").Items.Count;
+                Ui.Click(f, "btnOk_Click");
+            });
+            Assert.Equal(new[] { "Das Video wurde erstellt." }, messages);
+            Assert.Equal(1, titles);
+            Assert.True(Common.DoShutdown);
+            Assert.True(form.IsDisposed);
+            Common.DoShutdown = false;
+            string dir = Directory.GetDirectories(root).Single();
+            Assert.Equal("mpeg2video,0x9ff ac3,0xa00", StreamIds(Path.Combine(dir, "~aufnahme", "aufnahme00.trp")));
         }
     }
 }
