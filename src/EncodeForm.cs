@@ -495,16 +495,16 @@ namespace FENSALIO
             // 
             // lblSource
             // 
-            this.lblSource.Location = new Point(175, 17);
+            this.lblSource.Location = new Point(175, 15);
             this.lblSource.Name = "lblSource";
-            this.lblSource.Size = new Size(335, 13);
+            this.lblSource.Size = new Size(335, 15);
             this.lblSource.Text = "Keine Quelle gewählt";
             // 
             // lblVideo
             // 
-            this.lblVideo.Location = new Point(175, 33);
+            this.lblVideo.Location = new Point(175, 32);
             this.lblVideo.Name = "lblVideo";
-            this.lblVideo.Size = new Size(335, 13);
+            this.lblVideo.Size = new Size(335, 15);
             // 
             // clbAudio
             // 
@@ -670,7 +670,7 @@ namespace FENSALIO
             // 
             this.lblStatus.Location = new Point(7, 455);
             this.lblStatus.Name = "lblStatus";
-            this.lblStatus.Size = new Size(520, 13);
+            this.lblStatus.Size = new Size(520, 15);
             // 
             // btnStart
             // 
