@@ -11,12 +11,6 @@ namespace FENSALIO.Tests
     /// </summary>
     public class EncodeTests
     {
-        static string StreamIds(string file)
-        {
-            string ids = Ui.Run("ffprobe", "-v error -show_entries stream=codec_name,id -of csv=p=0 \"" + file + "\"");
-            return string.Join(" ", ids.Split('\n').Select(l => l.Trim(',', ' ')).Where(l => l.Length > 0).Distinct());
-        }
-
         /// <summary>
         /// Neues Video from the toolbar: prepare loads the source and fills in the dialog, Start
         /// runs; the messages shown are returned.
@@ -73,7 +67,7 @@ namespace FENSALIO.Tests
             Assert.Equal(0, format);
             string dir = Directory.GetDirectories(root).Single();
             Assert.Matches("/Neuer Film-\\d{4}-\\d\\d-\\d\\dT\\d\\d-\\d\\d-\\d\\d$", dir);
-            Assert.Equal("mpeg2video,0x9ff mp2,0xa00", StreamIds(Path.Combine(dir, "~aufnahme", "aufnahme00.trp")));
+            Assert.Equal("mpeg2video,0x9ff mp2,0xa00", Ui.StreamIds(Path.Combine(dir, "~aufnahme", "aufnahme00.trp")));
             string analysis = Analysis(dir);
             Assert.Contains("(1 Datei)\r\nGesamtdauer: 0:00:0", analysis);
             Assert.DoesNotContain("NICHT", analysis);
@@ -107,7 +101,7 @@ namespace FENSALIO.Tests
             }
             string dir = Directory.GetDirectories(root).Single();
             string trp = Path.Combine(dir, "~aufnahme", "aufnahme00.trp");
-            Assert.Equal("h264,0x9ff ac3,0xa00", StreamIds(trp));
+            Assert.Equal("h264,0x9ff ac3,0xa00", Ui.StreamIds(trp));
             double seconds = double.Parse(Ui.Run("ffprobe", "-v error -show_entries format=duration -of csv=p=0 \"" + trp + "\""), System.Globalization.CultureInfo.InvariantCulture);
             Assert.InRange(seconds, 1.5, 3.5);
             Assert.Contains("<F16to9>false</F16to9>", File.ReadAllText(Path.Combine(dir, "info.xml")));
@@ -133,15 +127,8 @@ namespace FENSALIO.Tests
             [Fact]
         public void NewVideoIsUploadedToTheReceiver()
         {
-            const string video = "/tmp/usb/sda1/brilavel/video";
-            foreach (string d in Directory.GetDirectories(video)) Directory.Delete(d, true);
-            Ui.LocalSettings("");
-            Connection c = Settings.Connections[0];
-            c.UseFs = false;
-            c.IpAddress = "127.0.0.1";
-            c.FtpUser = c.FtpPassword = "receiver";
-            c.FtpPath = video;
-            Settings.Save();
+            string video = ReceiverTests.EmptyReceiver();
+            ReceiverTests.ReceiverSettings();
             using (MainForm form = Ui.StartMainForm())
             {
                 string[] messages = NewVideo(form, ef =>
@@ -153,7 +140,7 @@ namespace FENSALIO.Tests
                 Assert.Equal("Hochgeladen", Ui.Get<ListView>(form, "lvFiles1").Items[0].Text);
             }
             string dir = Directory.GetDirectories(video).Single();
-            Assert.Equal("mpeg2video,0x9ff mp2,0xa00", StreamIds(Path.Combine(dir, "~aufnahme", "aufnahme00.trp")));
+            Assert.Equal("mpeg2video,0x9ff mp2,0xa00", Ui.StreamIds(Path.Combine(dir, "~aufnahme", "aufnahme00.trp")));
             Assert.DoesNotContain("NICHT", Analysis(dir));
         }
 
@@ -186,7 +173,7 @@ namespace FENSALIO.Tests
             Assert.True(form.IsDisposed);
             Common.DoShutdown = false;
             string dir = Directory.GetDirectories(root).Single();
-            Assert.Equal("mpeg2video,0x9ff ac3,0xa00", StreamIds(Path.Combine(dir, "~aufnahme", "aufnahme00.trp")));
+            Assert.Equal("mpeg2video,0x9ff ac3,0xa00", Ui.StreamIds(Path.Combine(dir, "~aufnahme", "aufnahme00.trp")));
         }
     }
 }

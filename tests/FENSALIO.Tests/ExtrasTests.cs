@@ -16,12 +16,6 @@ namespace FENSALIO.Tests
             get { return Ui.Media("two.mkv", "-f lavfi -i testsrc=size=640x480:rate=24000/1001 -f lavfi -i sine=frequency=440:sample_rate=48000 -f lavfi -i sine=frequency=880:sample_rate=48000 -t 5 -map 0 -map 1 -map 2 -c:v mpeg2video -aspect 4:3 -c:a:0 mp2 -c:a:1 ac3 -metadata:s:a:0 language=deu -metadata:s:a:1 language=eng"); }
         }
 
-        static string StreamIds(string file)
-        {
-            string ids = Ui.Run("ffprobe", "-v error -show_entries stream=id -of csv=p=0 \"" + file + "\"");
-            return string.Join(",", ids.Split('\n', ',').Where(l => l.Trim().Length > 0).Distinct());
-        }
-
         [Fact]
         public void MediaInfoShowsContainerVideoAndEachAudioStream()
         {
@@ -90,7 +84,7 @@ namespace FENSALIO.Tests
             string source = Path.Combine(dir, "source.ts"), copy = Path.Combine(dir, "copy.ts"), target = Path.Combine(dir, "target.ts");
             File.Copy(Ui.Ts169, source);
             File.Copy(Ui.Ts169, copy);
-            Assert.Equal("0x100,0x101", StreamIds(source));
+            Assert.Equal("mpeg2video,0x100 mp2,0x101", Ui.StreamIds(source));
             using (Ui.Dialogs dialogs = Ui.Answer())
             {
                 Patch(source, "", false, false, -1, dialogs);
@@ -98,7 +92,7 @@ namespace FENSALIO.Tests
                 Patch(copy, "", true, false, -1, dialogs);
                 Assert.Equal(new[] { "Bitte Zieldatei angeben!", "Fertig!", "Fertig!" }, dialogs.Messages);
             }
-            Assert.Equal("0x9ff,0xa00", StreamIds(target));
+            Assert.Equal("mpeg2video,0x9ff mp2,0xa00", Ui.StreamIds(target));
             Assert.Equal(File.ReadAllBytes(target), File.ReadAllBytes(copy));
             Assert.Equal(new FileInfo(source).Length, new FileInfo(target).Length);
             // ffmpeg decodes the patched stream without a complaint, so the PMT's CRC is right.

@@ -14,7 +14,7 @@ namespace FENSALIO.Tests
     {
         const string Video = "/tmp/usb/sda1/brilavel/video";
 
-        static string EmptyReceiver()
+        public static string EmptyReceiver()
         {
             foreach (string d in Directory.GetDirectories(Video)) Directory.Delete(d, true);
             return Video;
@@ -34,7 +34,7 @@ namespace FENSALIO.Tests
             c.FtpPath = Video;
         }
 
-        static void ReceiverSettings(bool telnet = false, string password = "receiver")
+        public static void ReceiverSettings(bool telnet = false, string password = "receiver")
         {
             Ui.LocalSettings("");
             Receiver(Settings.Connections[0], password);
@@ -64,7 +64,8 @@ namespace FENSALIO.Tests
         public void ListByFtpAndByTelnet()
         {
             string root = EmptyReceiver();
-            Ui.Recording(root, "Beta", 1, 1);
+            // A space and a quote in the folder name: the FTP listing and the shell must keep them.
+            Ui.Recording(root, "Peter's Film", 1, 1);
             Ui.Recording(root, "Alpha", 2, 2);
             Own();
             foreach (bool telnet in new[] { false, true })
@@ -75,7 +76,7 @@ namespace FENSALIO.Tests
                 {
                     Assert.Empty(dialogs.Messages);
                     ListView list = Ui.Get<ListView>(form, "lvFiles1");
-                    Assert.Equal(new[] { "Alpha - Teil 2", "Beta - Teil 1" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+                    Assert.Equal(new[] { "Alpha - Teil 2", "Peter's Film - Teil 1" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
                     Assert.Equal("2 Videos", Settings.Connections[0].StatusText);
                     Assert.Equal(2, Ui.Get<TabControl>(form, "tcConnections").TabPages[0].ImageIndex);
                 }

@@ -128,6 +128,15 @@ namespace FENSALIO.Tests
             get { return Media("a.ts", "-f lavfi -i testsrc=size=720x576:rate=25 -f lavfi -i sine=frequency=440:sample_rate=48000 -t 6 -c:v mpeg2video -b:v 3000k -aspect 16:9 -c:a mp2 -b:a 192k -f mpegts"); }
         }
 
+        /// <summary>
+        /// Codec and PID of each stream, as ffprobe reads them: "mpeg2video,0x9ff mp2,0xa00".
+        /// </summary>
+        public static string StreamIds(string file)
+        {
+            string ids = Run("ffprobe", "-v error -show_entries stream=codec_name,id -of csv=p=0 \"" + file + "\"");
+            return string.Join(" ", ids.Split('\n').Select(l => l.Trim(',', ' ')).Where(l => l.Length > 0).Distinct());
+        }
+
         public static string Run(string program, string arguments)
         {
             ProcessStartInfo psi = new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true };
