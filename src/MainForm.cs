@@ -648,12 +648,13 @@ namespace FENSALIO {
 
             Connection conn = (Connection)tcConnections.SelectedTab.Tag;
             MediaFile mf = (MediaFile)lvFiles.SelectedItems[0].Tag;
-            string subDir = string.Format(@"{0}\{1}\~aufnahme", conn.FsPath, mf.SubDir);
+            // Built with Path.Combine, because the paths go to other programs.
+            string subDir = Path.Combine(Path.Combine(conn.FsPath, mf.SubDir), "~aufnahme");
             // Parts are sorted by file name so the playlist plays them in that order.
             string[] parts = Directory.GetFiles(subDir, "*.trp");
             Array.Sort<string>(parts);
             if (parts.Length == 0) return;
-            string playListName = Application.StartupPath + @"\play.m3u";
+            string playListName = Path.Combine(Application.StartupPath, "play.m3u");
             // The playlist is written in the system ANSI code page.
             StreamWriter sw = new StreamWriter(playListName, false, Encoding.Default);
             foreach (string s in parts) sw.WriteLine(s);

@@ -181,7 +181,7 @@ namespace FENSALIO.Tests
             string player = Path.Combine(root, "vlc.exe"), args = Path.Combine(root, "args.txt");
             File.WriteAllText(player, "#!/bin/sh\necho \"$@\" > '" + args + "'\n");
             Ui.Run("chmod", "+x \"" + player + "\"");
-            string playlist = Application.StartupPath + "\\play.m3u";
+            string playlist = Path.Combine(Application.StartupPath, "play.m3u");
             using (MainForm form = Ui.StartMainForm())
             {
                 Settings.VlcPath = root;
@@ -200,6 +200,7 @@ namespace FENSALIO.Tests
             string[] parts = File.ReadAllLines(playlist);
             Assert.Equal(3, parts.Length);
             Assert.EndsWith("aufnahme00.trp", parts[0]);
+            Assert.True(File.Exists(parts[0]));
             Assert.EndsWith("aufnahme02.trp", parts[2]);
         }
 
