@@ -17,11 +17,12 @@ cp "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/n
 stubs/receiver.sh start
 trap 'stubs/receiver.sh stop' EXIT
 
-set +e
-xvfb-run -a env MONO_IOMAP=all LANG=de_DE.UTF-8 mono "$out/xunit.console.exe" "$out/FENSALIO.Tests.dll" -parallel none -noshadow -xml "$out/results.xml" 2>&1 | grep -v "Gtk-WARNING\|fallback 'C' locale"
-status=${PIPESTATUS[0]}
-set -e
-total=$(grep -o 'total="[0-9]*"' "$out/results.xml" | head -1 | tr -dc 0-9)
-failed=$(grep -o 'failed="[0-9]*"' "$out/results.xml" | head -1 | tr -dc 0-9)
+rm -f "$out/results.xml"
+xvfb-run -a env MONO_IOMAP=all LANG=de_DE.UTF-8 mono "$out/xunit.console.exe" "$out/FENSALIO.Tests.dll" -parallel none -noshadow -xml "$out/results.xml" 2>&1 | grep -v "Gtk-WARNING\|fallback 'C' locale" || true
+# Judged by the runner's results, since Mono may still complain while it shuts the runner down.
+total=$(grep -o 'total="[0-9]*"' "$out/results.xml" 2>/dev/null | head -1 | tr -dc 0-9)
+failed=$(grep -o 'failed="[0-9]*"' "$out/results.xml" 2>/dev/null | head -1 | tr -dc 0-9)
+errors=$(grep -o 'errors="[0-9]*"' "$out/results.xml" 2>/dev/null | head -1 | tr -dc 0-9)
+[ -n "$total" ] || { echo "the test runner wrote no results"; exit 1; }
 echo "$((total - failed)) passed, $failed failed"
-exit $status
+[ "$total" -gt 0 ] && [ "$failed" -eq 0 ] && [ "${errors:-0}" -eq 0 ]
