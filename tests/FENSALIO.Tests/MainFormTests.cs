@@ -216,8 +216,7 @@ namespace FENSALIO.Tests
             Settings.Save();
             using (MainForm form = Ui.StartMainForm())
             {
-                Ui.Call(form, "ctxList_Opening", null, new System.ComponentModel.CancelEventArgs());
-                Ui.Call(form, "tsmCopyMoveTo_Click", Ui.Get<ToolStripMenuItem>(form, "tsmCopyTo2"), EventArgs.Empty);
+                Ui.ContextMenu(form, "tsmCopyTo2");
                 Assert.Equal(File.ReadAllBytes(Path.Combine(dir, "~aufnahme", "aufnahme01.trp")), File.ReadAllBytes(Path.Combine(root2, name, "~aufnahme", "aufnahme01.trp")));
                 Assert.True(File.Exists(Path.Combine(root2, name, "info.xml")));
                 Assert.Single(Ui.Get<ListView>(form, "lvFiles2").Items);
@@ -225,9 +224,7 @@ namespace FENSALIO.Tests
                 Directory.Delete(dir, true);
                 Ui.Get<TabControl>(form, "tcConnections").SelectedIndex = 1;
                 Application.DoEvents();
-                Ui.Get<ListView>(form, "lvFiles2").Items[0].Selected = true;
-                Ui.Call(form, "ctxList_Opening", null, new System.ComponentModel.CancelEventArgs());
-                Ui.Call(form, "tsmCopyMoveTo_Click", Ui.Get<ToolStripMenuItem>(form, "tsmMoveTo1"), EventArgs.Empty);
+                Ui.ContextMenu(form, "tsmMoveTo1");
                 Assert.False(Directory.Exists(Path.Combine(root2, name)));
                 Assert.Equal(3, Directory.GetFiles(Path.Combine(dir, "~aufnahme")).Length);
                 Assert.Single(Ui.Get<ListView>(form, "lvFiles1").Items);

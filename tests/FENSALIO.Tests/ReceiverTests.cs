@@ -152,8 +152,7 @@ namespace FENSALIO.Tests
             using (Ui.Dialogs dialogs = Ui.Answer())
             using (MainForm form = Ui.StartMainForm())
             {
-                Ui.Call(form, "ctxList_Opening", null, new System.ComponentModel.CancelEventArgs());
-                Ui.Call(form, "tsmCopyMoveTo_Click", Ui.Get<ToolStripMenuItem>(form, "tsmCopyTo2"), EventArgs.Empty);
+                Ui.ContextMenu(form, "tsmCopyTo2");
                 Assert.Equal(File.ReadAllBytes(Path.Combine(dir, "~aufnahme", "aufnahme01.trp")), File.ReadAllBytes(Path.Combine(remote, name, "~aufnahme", "aufnahme01.trp")));
                 Assert.True(File.Exists(Path.Combine(remote, name, "info.xml")));
                 Assert.Single(Ui.Get<ListView>(form, "lvFiles2").Items);
@@ -161,9 +160,7 @@ namespace FENSALIO.Tests
                 Directory.Delete(dir, true);
                 Ui.Get<TabControl>(form, "tcConnections").SelectedIndex = 1;
                 Application.DoEvents();
-                Ui.Get<ListView>(form, "lvFiles2").Items[0].Selected = true;
-                Ui.Call(form, "ctxList_Opening", null, new System.ComponentModel.CancelEventArgs());
-                Ui.Call(form, "tsmCopyMoveTo_Click", Ui.Get<ToolStripMenuItem>(form, "tsmCopyTo3"), EventArgs.Empty);
+                Ui.ContextMenu(form, "tsmCopyTo3");
                 Assert.Equal(new[] { "Kopieren/Verschieben zwischen zwei Netzwerkverbindungen nicht möglich!" }, dialogs.Messages);
 
                 Ui.Call(form, "tsmCopyMoveTo_Click", Ui.Get<ToolStripMenuItem>(form, "tsmMoveTo1"), EventArgs.Empty);

@@ -181,6 +181,15 @@ namespace FENSALIO.Tests
             Settings.Save();
         }
 
+        /// <summary>
+        /// Opens the list's context menu and clicks a Kopieren/Verschieben target.
+        /// </summary>
+        public static void ContextMenu(MainForm form, string item)
+        {
+            Call(form, "ctxList_Opening", null, new System.ComponentModel.CancelEventArgs());
+            Call(form, "tsmCopyMoveTo_Click", Get<ToolStripMenuItem>(form, item), EventArgs.Empty);
+        }
+
         public static MainForm StartMainForm()
         {
             MainForm form = new MainForm();
