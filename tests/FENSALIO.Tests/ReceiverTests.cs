@@ -45,6 +45,8 @@ namespace FENSALIO.Tests
         [Fact]
         public void FindFolderFillsThePathOrAsksForTheConnection()
         {
+            // A drive without brilavel/video, listed before sda1, is passed over.
+            Directory.CreateDirectory("/tmp/usb/sda0/andere");
             Ui.LocalSettings("");
             using (SettingsForm form = new SettingsForm())
             using (Ui.Dialogs dialogs = Ui.Answer())
