@@ -191,6 +191,14 @@ namespace FENSALIO
             }
         }
 
+        /// <summary>
+        /// The first checked audio stream, the one that is encoded; null when none is.
+        /// </summary>
+        private AudioInfo SelectedAudio
+        {
+            get { return _mfi.Audio.Find(delegate(AudioInfo a) { return a.Selected; }); }
+        }
+
         private string TempPath
         {
             get { return Settings.TmpPath.Trim().Length > 0 ? Settings.TmpPath : Path.GetTempPath(); }
@@ -204,7 +212,7 @@ namespace FENSALIO
             string audioFile = Path.Combine(TempPath, "audio.ac3");
             File.Delete(encFile);
 
-            AudioInfo audio = _mfi.Audio.Find(delegate(AudioInfo a) { return a.Selected; });
+            AudioInfo audio = SelectedAudio;
             if (audio != null && audio.TargetType >= 2)
             {
                 SetStatus("Audio wird nach AC3 gewandelt...", 0);
@@ -264,7 +272,7 @@ namespace FENSALIO
                 args.Add(string.Format("-ovc x264 -x264encopts bitrate={0}:threads={1}", bitrate, Settings.EncodeMultithreaded ? "auto" : "1"));
             args.Add(string.Format("-vf scale={0}:{1},dsize={2},harddup -sws {3}", _mfi.TargetVideoResX, _mfi.TargetVideoResY, aspect, Settings.Scaler));
 
-            AudioInfo audio = _mfi.Audio.Find(delegate(AudioInfo a) { return a.Selected; });
+            AudioInfo audio = SelectedAudio;
             if (audio == null) args.Add("-nosound");
             else if (audioFile != null) args.Add(string.Format("-audiofile \"{0}\" -oac copy", audioFile));
             else
