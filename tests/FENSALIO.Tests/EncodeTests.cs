@@ -81,7 +81,6 @@ namespace FENSALIO.Tests
         {
             string root = Ui.Dir("encode-ac3");
             Ui.LocalSettings(root);
-            Settings.PreviewLen = 2;
             using (MainForm form = Ui.StartMainForm())
             {
                 Settings.PreviewLen = 2;
