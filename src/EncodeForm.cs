@@ -192,36 +192,49 @@ namespace FENSALIO
         }
 
         /// <summary>
-        /// The first checked audio stream, the one that is encoded; null when none is.
+        /// The checked audio streams in list order: they go into the recording as 0xA00, 0xA01, ...
         /// </summary>
-        private AudioInfo SelectedAudio
+        private List<AudioInfo> SelectedAudio
         {
-            get { return _mfi.Audio.Find(delegate(AudioInfo a) { return a.Selected; }); }
+            get { return _mfi.Audio.FindAll(delegate(AudioInfo a) { return a.Selected; }); }
         }
+
+        /// <summary>
+        /// ffmpeg's options for an output audio stream {0}, by its target (Common.AudioTargetTypes).
+        /// </summary>
+        private static readonly string[] AudioCodecs = new string[] { "-c:a:{0} copy",
+            "-c:a:{0} mp2 -b:a:{0} 192k -ac:a:{0} 2 -ar:a:{0} 48000", "-c:a:{0} ac3 -b:a:{0} 448k -ac:a:{0} 6 -ar:a:{0} 48000",
+            "-c:a:{0} ac3 -b:a:{0} 192k -ac:a:{0} 2 -ar:a:{0} 48000" };
 
         private string TempPath
         {
             get { return Settings.TmpPath.Trim().Length > 0 ? Settings.TmpPath : Path.GetTempPath(); }
         }
 
+        private string MencoderSource
+        {
+            get { return _mfi.DvdSelectedTitle > 0 ? string.Format("dvd://{0} -dvd-device \"{1}\"", _mfi.DvdSelectedTitle, _mfi.DvdDevice) : "\"" + _mfi.SourceFile + "\""; }
+        }
+
+        private string PreviewOption(string option)
+        {
+            return chkPreviewOnly.Checked ? " " + option + " " + Settings.PreviewLen : "";
+        }
+
+        /// <summary>
+        /// mencoder encodes the video; ffmpeg puts it and each checked audio stream, in its
+        /// target, into one transport stream, whose PIDs TsPatcher sets. A file's audio streams
+        /// are taken from the file by their index, a DVD title's are read by mencoder first.
+        /// </summary>
         private bool Encode()
         {
             Directory.CreateDirectory(TempPath);
+            string videoFile = Path.Combine(TempPath, "video.ts");
             string encFile = Path.Combine(TempPath, "encode.ts");
             string patchedFile = Path.Combine(TempPath, "patched.ts");
-            string audioFile = Path.Combine(TempPath, "audio.ac3");
+            List<string> files = new List<string>(new string[] { videoFile, encFile, patchedFile });
+            File.Delete(videoFile);
             File.Delete(encFile);
-
-            AudioInfo audio = SelectedAudio;
-            if (audio != null && audio.TargetType >= 2)
-            {
-                SetStatus("Audio wird nach AC3 gewandelt...", 0);
-                string args = string.Format("-y -i \"{0}\" -map 0:a:{1} -vn -c:a ac3 -b:a {2}k -ac {3} {4}\"{5}\"",
-                    _mfi.SourceFile, _mfi.Audio.IndexOf(audio), audio.TargetType == 2 ? 448 : 192, audio.TargetType == 2 ? 6 : 2,
-                    chkPreviewOnly.Checked ? "-t " + Settings.PreviewLen + " " : "", audioFile);
-                if (RunTool("ffmpeg.exe", args, false) != 0 || !File.Exists(audioFile)) return Failed("Audio konnte nicht gewandelt werden!");
-            }
-            else audioFile = null;
 
             SetStatus("Video wird enkodiert...", 0);
             if (Settings.EncodingPreview)
@@ -231,7 +244,7 @@ namespace FENSALIO
                 _preview.SetVideo(_mfi);
                 _preview.StartPreview();
             }
-            int exitCode = RunTool("mencoder.exe", GetMencoderArguments(encFile, audioFile), true);
+            int exitCode = RunTool("mencoder.exe", GetMencoderArguments(videoFile), true);
             if (_preview != null)
             {
                 _preview.StopPreview();
@@ -239,7 +252,30 @@ namespace FENSALIO
                 Settings.PutSetting("WindowPos", "EncodePreviewLeft", _preview.Left.ToString());
                 _preview.Hide();
             }
-            if (exitCode != 0 || !File.Exists(encFile) || new FileInfo(encFile).Length == 0) return Failed("Fehler beim Enkodieren (siehe Log.txt)!");
+            if (exitCode != 0 || !File.Exists(videoFile) || new FileInfo(videoFile).Length == 0) return Failed("Fehler beim Enkodieren (siehe Log.txt)!");
+
+            List<AudioInfo> audio = SelectedAudio;
+            List<string> args = new List<string>();
+            args.Add(string.Format("-y -i \"{0}\"", videoFile));
+            if (_mfi.DvdSelectedTitle == 0 && audio.Count > 0) args.Add(string.Format("-i \"{0}\"", _mfi.SourceFile));
+            for (int i = 0; _mfi.DvdSelectedTitle > 0 && i < audio.Count; i++)
+            {
+                SetStatus("Audio wird von der DVD gelesen...", 0);
+                files.Add(Path.Combine(TempPath, "audio" + i + ".mkv"));
+                if (RunTool("mencoder.exe", string.Format("{0} -aid {1} -ovc copy -oac {2}{3} -of lavf -lavfopts format=matroska -o \"{4}\"",
+                    MencoderSource, audio[i].Id, audio[i].TargetType == 0 ? "copy" : "pcm", PreviewOption("-endpos"), files[files.Count - 1]), false) != 0)
+                    return Failed("Audio konnte nicht gewandelt werden!");
+                args.Add(string.Format("-i \"{0}\"", files[files.Count - 1]));
+            }
+            args.Add("-map 0:v -c:v copy");
+            for (int i = 0; i < audio.Count; i++)
+            {
+                args.Add(_mfi.DvdSelectedTitle > 0 ? string.Format("-map {0}:a:0", i + 1) : "-map 1:a:" + _mfi.Audio.IndexOf(audio[i]));
+                args.Add(string.Format(AudioCodecs[audio[i].TargetType], i));
+            }
+            args.Add(string.Format("{0} -f mpegts \"{1}\"", PreviewOption("-t"), encFile).Trim());
+            SetStatus("Video und Audio werden zusammengeführt...", 0);
+            if (RunTool("ffmpeg.exe", string.Join(" ", args.ToArray()), false) != 0 || !File.Exists(encFile)) return Failed("Audio konnte nicht gewandelt werden!");
 
             SetStatus("PIDs werden angepasst...", 0);
             new TsPatcher(encFile, patchedFile, false, false, -1).PatchTS(delegate(int percent) { SetStatus(null, percent); });
@@ -247,40 +283,31 @@ namespace FENSALIO
             SetStatus("Aufnahme wird geschrieben...", 0);
             WriteRecording(patchedFile);
 
-            if (Settings.ClearTemp) ClearTemp(new string[] { encFile, patchedFile, audioFile });
+            if (Settings.ClearTemp) ClearTemp(files.ToArray());
             SetStatus("Fertig", 100);
             return true;
         }
 
         /// <summary>
-        /// The mencoder command line: video by lavc mpeg2video or x264, scaled to the target, at
-        /// the bitrate of the target's slot; the first selected audio stream copied, as MP2 or
-        /// from the AC3 file made before; output as a transport stream.
+        /// The mencoder command line for the video alone: lavc mpeg2video or x264 (HD 1080i
+        /// interlaced), scaled to the target, at the bitrate of the target's slot and, unless
+        /// the source's frame rate is kept, at PAL's 25 frames per second; as a transport stream.
         /// </summary>
-        public string GetMencoderArguments(string outputFile, string audioFile)
+        public string GetMencoderArguments(string outputFile)
         {
             int type = _mfi.TargetVideoType;
             int bitrate = (Settings.EncodeHQ ? Settings.BitratesHigh : Settings.BitratesNormal)[type];
             string aspect = (type == 1 || type == 3) ? "4/3" : "16/9";
             List<string> args = new List<string>();
-            if (_mfi.DvdSelectedTitle > 0) args.Add(string.Format("dvd://{0} -dvd-device \"{1}\"", _mfi.DvdSelectedTitle, _mfi.DvdDevice));
-            else args.Add("\"" + _mfi.SourceFile + "\"");
+            args.Add(MencoderSource);
             if (type <= 1)
                 args.Add(string.Format("-ovc lavc -lavcopts vcodec=mpeg2video:vbitrate={0}:vrc_maxrate=9800:vrc_buf_size=1835:keyint=15:aspect={1}{2}",
                     bitrate, aspect, Settings.EncodeMultithreaded ? ":threads=" + Environment.ProcessorCount : ""));
             else
-                args.Add(string.Format("-ovc x264 -x264encopts bitrate={0}:threads={1}", bitrate, Settings.EncodeMultithreaded ? "auto" : "1"));
+                args.Add(string.Format("-ovc x264 -x264encopts bitrate={0}:threads={1}{2}", bitrate, Settings.EncodeMultithreaded ? "auto" : "1", type == 5 ? ":interlaced" : ""));
             args.Add(string.Format("-vf scale={0}:{1},dsize={2},harddup -sws {3}", _mfi.TargetVideoResX, _mfi.TargetVideoResY, aspect, Settings.Scaler));
-
-            AudioInfo audio = SelectedAudio;
-            if (audio == null) args.Add("-nosound");
-            else if (audioFile != null) args.Add(string.Format("-audiofile \"{0}\" -oac copy", audioFile));
-            else
-            {
-                if (_mfi.DvdSelectedTitle > 0 || _mfi.Audio.Count > 1) args.Add("-aid " + audio.Id);
-                args.Add(audio.TargetType == 0 ? "-oac copy" : "-oac twolame -twolameopts br=192 -srate 48000");
-            }
-            if (chkPreviewOnly.Checked) args.Add("-endpos " + Settings.PreviewLen);
+            if (!_mfi.TargetKeepFramerate) args.Add("-ofps 25");
+            args.Add("-nosound" + PreviewOption("-endpos"));
             args.Add(string.Format("-of lavf -lavfopts format=mpegts -o \"{0}\"", outputFile));
             return string.Join(" ", args.ToArray());
         }

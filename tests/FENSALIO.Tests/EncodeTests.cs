@@ -46,6 +46,20 @@ namespace FENSALIO.Tests
             }
         }
 
+        /// <summary>
+        /// The audio entries of a recording's aufnahme.ifo, type:PID, and info.xml's Audio.
+        /// </summary>
+        static string AudioEntries(string dir)
+        {
+            using (BinaryReader ifo = new BinaryReader(File.OpenRead(Path.Combine(dir, "aufnahme.ifo"))))
+            {
+                ifo.BaseStream.Position = 576;
+                string entries = "";
+                for (int i = ifo.ReadInt32() - 2; i > 0; i--) entries += string.Format("{0}:0x{1:x} ", ifo.ReadInt32(), ifo.ReadInt32());
+                return entries + System.Text.RegularExpressions.Regex.Match(File.ReadAllText(Path.Combine(dir, "info.xml")), "<Audio>.*</Audio>").Value;
+            }
+        }
+
         [Fact]
         public void NewVideoFromAFileBecomesARecording()
         {
@@ -68,6 +82,7 @@ namespace FENSALIO.Tests
             string dir = Directory.GetDirectories(root).Single();
             Assert.Matches("/Neuer Film-\\d{4}-\\d\\d-\\d\\dT\\d\\d-\\d\\d-\\d\\d$", dir);
             Assert.Equal("mpeg2video,0x9ff mp2,0xa00", Ui.StreamIds(Path.Combine(dir, "~aufnahme", "aufnahme00.trp")));
+            Assert.Equal("4:0xa00 <Audio>2</Audio>", AudioEntries(dir));
             string analysis = Analysis(dir);
             Assert.Contains("(1 Datei)\r\nGesamtdauer: 0:00:0", analysis);
             Assert.DoesNotContain("NICHT", analysis);
@@ -76,11 +91,16 @@ namespace FENSALIO.Tests
             Assert.Contains("<KathreinTopic>2</KathreinTopic>", xml);
         }
 
+        /// <summary>
+        /// A 23.976 fps 4:3 file with an MP2 and an AC3 stream, both checked: the MP2 copied, the
+        /// AC3 as DD 5.1, in list order; HD 1080i, interlaced at 25 fps.
+        /// </summary>
         [Fact]
-        public void PreviewOfASecondAudioStreamInAc3()
+        public void PreviewOfBothAudioStreamsIn1080i()
         {
             string root = Ui.Dir("encode-ac3");
             Ui.LocalSettings(root);
+            int format = -1;
             using (MainForm form = Ui.StartMainForm())
             {
                 Settings.PreviewLen = 2;
@@ -89,21 +109,28 @@ namespace FENSALIO.Tests
                 string[] messages = NewVideo(form, ef =>
                 {
                     ef.LoadSource(ExtrasTests.TwoAudio, false);
+                    format = Ui.Get<ComboBox>(ef, "cboFormat").SelectedIndex;
+                    Ui.Get<ComboBox>(ef, "cboFormat").SelectedIndex = 5;
                     CheckedListBox audio = Ui.Get<CheckedListBox>(ef, "clbAudio");
-                    audio.SetItemChecked(0, false);
+                    audio.SetItemChecked(0, true);
                     audio.SetItemChecked(1, true);
+                    audio.SelectedIndex = 0;
+                    Ui.Get<ComboBox>(ef, "cboAudioTarget").SelectedIndex = 0;
                     audio.SelectedIndex = 1;
+                    Ui.Get<ComboBox>(ef, "cboAudioTarget").SelectedIndex = 2;
                     Ui.Get<TextBox>(ef, "txtTitle").Text = "Vorschau";
                     Ui.Get<CheckBox>(ef, "chkPreviewOnly").Checked = true;
                 });
                 Assert.Equal(new[] { "Das Video wurde erstellt." }, messages);
             }
+            Assert.Equal(3, format);
             string dir = Directory.GetDirectories(root).Single();
             string trp = Path.Combine(dir, "~aufnahme", "aufnahme00.trp");
-            Assert.Equal("h264,0x9ff ac3,0xa00", Ui.StreamIds(trp));
+            Assert.Equal("h264,tt,0x9ff,25/1 mp2,1,0xa00,0/0 ac3,6,0xa01,0/0", Ui.StreamIds(trp, "codec_name,channels,field_order,id,r_frame_rate"));
             double seconds = double.Parse(Ui.Run("ffprobe", "-v error -show_entries format=duration -of csv=p=0 \"" + trp + "\""), System.Globalization.CultureInfo.InvariantCulture);
             Assert.InRange(seconds, 1.5, 3.5);
-            Assert.Contains("<F16to9>false</F16to9>", File.ReadAllText(Path.Combine(dir, "info.xml")));
+            Assert.Equal("4:0xa00 10:0xa01 <Audio>2</Audio>", AudioEntries(dir));
+            Assert.Contains("<HD>true</HD>", File.ReadAllText(Path.Combine(dir, "info.xml")));
         }
 
         [Fact]
@@ -123,7 +150,11 @@ namespace FENSALIO.Tests
             }
             Assert.Empty(Directory.GetDirectories(root));
         }
-            [Fact]
+
+        /// <summary>
+        /// No audio stream checked: a recording without audio, uploaded by FTP.
+        /// </summary>
+        [Fact]
         public void NewVideoIsUploadedToTheReceiver()
         {
             string video = ReceiverTests.EmptyReceiver();
@@ -133,16 +164,22 @@ namespace FENSALIO.Tests
                 string[] messages = NewVideo(form, ef =>
                 {
                     ef.LoadSource(Ui.Ts169, false);
+                    Ui.Get<CheckedListBox>(ef, "clbAudio").SetItemChecked(0, false);
                     Ui.Get<TextBox>(ef, "txtTitle").Text = "Hochgeladen";
                 });
                 Assert.Equal(new[] { "Das Video wurde erstellt." }, messages);
                 Assert.Equal("Hochgeladen", Ui.Get<ListView>(form, "lvFiles1").Items[0].Text);
             }
             string dir = Directory.GetDirectories(video).Single();
-            Assert.Equal("mpeg2video,0x9ff mp2,0xa00", Ui.StreamIds(Path.Combine(dir, "~aufnahme", "aufnahme00.trp")));
+            Assert.Equal("mpeg2video,0x9ff", Ui.StreamIds(Path.Combine(dir, "~aufnahme", "aufnahme00.trp")));
+            Assert.Equal("<Audio>0</Audio>", AudioEntries(dir));
             Assert.DoesNotContain("NICHT", Analysis(dir));
         }
 
+        /// <summary>
+        /// The title dialog's Vorschau plays the title (the vlc.exe launcher's mplayer, set to dump
+        /// its video); the title's AC3 goes into the recording as DD 2.0.
+        /// </summary>
         [Fact]
         public void DvdTitleIsEncodedAndTheShutdownAsked()
         {
@@ -154,16 +191,23 @@ namespace FENSALIO.Tests
             }
             string root = Ui.Dir("encode-dvd");
             Ui.LocalSettings(root);
+            string home = Ui.Dir("mplayer"), dump = Path.Combine(home, "title.m2v");
+            File.WriteAllText(Path.Combine(home, "config"), "really-quiet=yes\ndumpvideo=yes\ndumpfile=" + dump + "\n");
+            Environment.SetEnvironmentVariable("MPLAYER_HOME", home);
             int titles = 0;
             MainForm form = Ui.StartMainForm();
             string[] messages = NewVideo(form, ef =>
             {
                 ef.LoadSource(dvd, true);
+                Ui.Get<CheckedListBox>(ef, "clbAudio").SelectedIndex = 0;
+                Ui.Get<ComboBox>(ef, "cboAudioTarget").SelectedIndex = 3;
                 Ui.Get<TextBox>(ef, "txtTitle").Text = "DVD";
                 Ui.Get<CheckBox>(ef, "chkShutdown").Checked = true;
             }, f =>
             {
                 titles = Ui.Get<ListView>(f, "lvTitles").Items.Count;
+                Settings.VlcPath = Application.StartupPath;
+                Ui.Click(f, "btnTest_Click");
                 Ui.Click(f, "btnOk_Click");
             });
             Assert.Equal(new[] { "Das Video wurde erstellt." }, messages);
@@ -172,7 +216,11 @@ namespace FENSALIO.Tests
             Assert.True(form.IsDisposed);
             Common.DoShutdown = false;
             string dir = Directory.GetDirectories(root).Single();
-            Assert.Equal("mpeg2video,0x9ff ac3,0xa00", Ui.StreamIds(Path.Combine(dir, "~aufnahme", "aufnahme00.trp")));
+            Assert.Equal("mpeg2video,0x9ff ac3,2,0xa00", Ui.StreamIds(Path.Combine(dir, "~aufnahme", "aufnahme00.trp"), "codec_name,channels,id"));
+            Assert.Equal("10:0xa00 <Audio>4</Audio>", AudioEntries(dir));
+            for (int i = 0; i < 100 && !(File.Exists(dump) && new FileInfo(dump).Length > 0); i++) System.Threading.Thread.Sleep(100);
+            Environment.SetEnvironmentVariable("MPLAYER_HOME", null);
+            Assert.True(File.Exists(dump) && new FileInfo(dump).Length > 0);
         }
     }
 }

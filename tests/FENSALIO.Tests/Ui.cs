@@ -129,11 +129,12 @@ namespace FENSALIO.Tests
         }
 
         /// <summary>
-        /// Codec and PID of each stream, as ffprobe reads them: "mpeg2video,0x9ff mp2,0xa00".
+        /// Codec and PID of each stream, as ffprobe reads them: "mpeg2video,0x9ff mp2,0xa00"; or
+        /// the entries asked for.
         /// </summary>
-        public static string StreamIds(string file)
+        public static string StreamIds(string file, string entries = "codec_name,id")
         {
-            string ids = Run("ffprobe", "-v error -show_entries stream=codec_name,id -of csv=p=0 \"" + file + "\"");
+            string ids = Run("ffprobe", "-v error -show_entries stream=" + entries + " -of csv=p=0 \"" + file + "\"");
             return string.Join(" ", ids.Split('\n').Select(l => l.Trim(',', ' ')).Where(l => l.Length > 0).Distinct());
         }
 
