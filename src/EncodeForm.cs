@@ -146,6 +146,7 @@ namespace FENSALIO
             if (i < 0 || _mfi.Audio[i].TargetType == cboAudioTarget.SelectedIndex) return;
             _mfi.Audio[i].TargetType = cboAudioTarget.SelectedIndex;
             clbAudio.Items[i] = AudioText(_mfi.Audio[i]);
+            clbAudio.SetItemChecked(i, _mfi.Audio[i].Selected);
         }
 
         #endregion

@@ -101,6 +101,7 @@ namespace FENSALIO.Tests
             string root = Ui.Dir("encode-ac3");
             Ui.LocalSettings(root);
             int format = -1;
+            bool checkedWithTarget = false;
             using (MainForm form = Ui.StartMainForm())
             {
                 Settings.PreviewLen = 2;
@@ -118,12 +119,14 @@ namespace FENSALIO.Tests
                     Ui.Get<ComboBox>(ef, "cboAudioTarget").SelectedIndex = 0;
                     audio.SelectedIndex = 1;
                     Ui.Get<ComboBox>(ef, "cboAudioTarget").SelectedIndex = 2;
+                    checkedWithTarget = audio.GetItemChecked(1);
                     Ui.Get<TextBox>(ef, "txtTitle").Text = "Vorschau";
                     Ui.Get<CheckBox>(ef, "chkPreviewOnly").Checked = true;
                 });
                 Assert.Equal(new[] { "Das Video wurde erstellt." }, messages);
             }
             Assert.Equal(3, format);
+            Assert.True(checkedWithTarget);
             string dir = Directory.GetDirectories(root).Single();
             string trp = Path.Combine(dir, "~aufnahme", "aufnahme00.trp");
             Assert.Equal("h264,tt,0x9ff,25/1 mp2,1,0xa00,0/0 ac3,6,0xa01,0/0", Ui.StreamIds(trp, "codec_name,channels,field_order,id,r_frame_rate"));
