@@ -262,11 +262,12 @@ namespace FENSALIO
             for (int i = 0; _mfi.DvdSelectedTitle > 0 && i < audio.Count; i++)
             {
                 SetStatus("Audio wird von der DVD gelesen...", 0);
-                files.Add(Path.Combine(TempPath, "audio" + i + ".mkv"));
+                string audioFile = Path.Combine(TempPath, "audio" + i + ".mkv");
+                files.Add(audioFile);
                 if (RunTool("mencoder.exe", string.Format("{0} -aid {1} -ovc copy -oac {2}{3} -of lavf -lavfopts format=matroska -o \"{4}\"",
-                    MencoderSource, audio[i].Id, audio[i].TargetType == 0 ? "copy" : "pcm", PreviewOption("-endpos"), files[files.Count - 1]), false) != 0)
+                    MencoderSource, audio[i].Id, audio[i].TargetType == 0 ? "copy" : "pcm", PreviewOption("-endpos"), audioFile), false) != 0)
                     return Failed("Audio konnte nicht gewandelt werden!");
-                args.Add(string.Format("-i \"{0}\"", files[files.Count - 1]));
+                args.Add(string.Format("-i \"{0}\"", audioFile));
             }
             args.Add("-map 0:v -c:v copy");
             for (int i = 0; i < audio.Count; i++)
