@@ -131,6 +131,7 @@ namespace FENSALIO
             catch
             {
                 MessageBox.Show("Keine Anmeldung per Telnet möglich!");
+                tc.Disconnect();
                 btnRead.Enabled = true;
                 this.Cursor = Cursors.Default;
                 return;

@@ -112,8 +112,9 @@ namespace FENSALIO
 				}
 				catch
 				{
-					// The command is not sent if any login step throws.
-					return;
+					// The command is not sent if any login step throws; the caller gets the error.
+					tc.Disconnect();
+					throw;
 				}
 				tc.SendAndWait(command, "# ");
 				tc.Disconnect();
@@ -237,10 +238,12 @@ namespace FENSALIO
 			sw.Write("  <ChildrenLock>" + (childrenLock ? "true" : "false") + "</ChildrenLock>\n");
 			string detailTextEnc = HttpUtility.HtmlEncode(detailText);
 			// The 1024-character limit applies to the encoded text, so entities count by their
-			// escaped length.
+			// escaped length; an entity cut in two is dropped whole.
 			if (detailTextEnc.Length > 1024)
 			{
 				detailTextEnc = detailTextEnc.Substring(0, 1024);
+				int amp = detailTextEnc.LastIndexOf('&');
+				if (amp >= 0 && detailTextEnc.IndexOf(';', amp) < 0) detailTextEnc = detailTextEnc.Substring(0, amp);
 			}
 			sw.Write("  <DetailedText>" + detailTextEnc + "</DetailedText>\n");
 			sw.Write("  <End>" + endTime + "</End>\n");			

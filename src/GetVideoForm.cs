@@ -45,7 +45,7 @@ namespace FENSALIO
 		{
             // Characters that break a path are replaced or dropped from the title before it is
             // used as the file name.
-            txtOutputFile.Text = Path.Combine(Settings.GetSetting("Common", "LastSaveDir", "C:\\"), _mf.Title.Replace(":", "-").Replace("/", "").Replace("\\", "").Replace("\"", "'")) + ".ts";
+            txtOutputFile.Text = Path.Combine(Settings.GetSetting("Common", "LastSaveDir", "C:\\"), _mf.Title.Replace(":", "-").Replace("/", "").Replace("\\", "").Replace("\"", "'").Replace("?", "").Replace("*", "").Replace("|", "").Replace("<", "").Replace(">", "")) + ".ts";
 		}
 
 
@@ -93,25 +93,25 @@ namespace FENSALIO
                 // The maximum is whole megabytes, rounded down, so a total under 1 MB gives a
                 // maximum of 0 and the last partial megabyte is never shown.
                 pbProgress.Maximum = (int)(totalSize / (1024 * 1024));
-                FileStream fsOut = new FileStream(txtOutputFile.Text.Trim(), FileMode.Create);
-                long totalRead = 0;
-                int count = 1;
-                
-                _transferStart = DateTime.Now;
-
-                foreach (FileInfo fi in files)
+                using (FileStream fsOut = new FileStream(txtOutputFile.Text.Trim(), FileMode.Create))
                 {
-                    grpStatus.Text = string.Format("Kopiere {0} ({1}/{2})", Path.GetFileName(fi.FullName), count, files.Length);
-                    // DoEvents repaints the caption while the copy runs on the UI thread. The
-                    // buttons were disabled beforehand, so this pumping cannot start a second
-                    // copy.
-                    Application.DoEvents();
+                    long totalRead = 0;
+                    int count = 1;
 
-                    totalRead = GetFsFile(fsOut, fi.FullName, totalRead, totalSize);
-                    count++;
+                    _transferStart = DateTime.Now;
+
+                    foreach (FileInfo fi in files)
+                    {
+                        grpStatus.Text = string.Format("Kopiere {0} ({1}/{2})", Path.GetFileName(fi.FullName), count, files.Length);
+                        // DoEvents repaints the caption while the copy runs on the UI thread. The
+                        // buttons were disabled beforehand, so this pumping cannot start a second
+                        // copy.
+                        Application.DoEvents();
+
+                        totalRead = GetFsFile(fsOut, fi.FullName, totalRead, totalSize);
+                        count++;
+                    }
                 }
-
-                fsOut.Close();
             }
             else
             {
@@ -126,64 +126,71 @@ namespace FENSALIO
 
                 string subPath = Settings.CurrentConnection.FtpPath + "/" + _mf.SubDir + "/~aufnahme";
 
-                ftp.SetCurrentDirectory(subPath);
-                List<FtpDirEntry> files = ftp.Dir();
-                ArrayList trpfiles = new ArrayList(); 
-                // Trp-Dateien ermitteln
-                foreach (FtpDirEntry fi in files)
+                try
                 {
-                    // Only names ending in ".trp" count. They are fetched in the order the server
-                    // lists them, while the disk path uses the pattern aufnahme??.trp in name
-                    // order.
-                    if (fi.Name.EndsWith(".trp"))
+                    ftp.SetCurrentDirectory(subPath);
+                    List<FtpDirEntry> files = ftp.Dir();
+                    ArrayList trpfiles = new ArrayList();
+                    // Trp-Dateien ermitteln
+                    foreach (FtpDirEntry fi in files)
                     {
-                        TrpFile f = GetFtpFileinfo(fi);
-                        trpfiles.Add(f);
-                    }
-                }
-
-                foreach (object tf in trpfiles)
-                {
-                    TrpFile f = (TrpFile)tf;
-                    totalSize += f.Size;
-                }
-
-                pbProgress.Value = 0;
-                pbProgress.Maximum = (int)(totalSize / (1024 * 1024));
-
-
-                FileStream fsOut = new FileStream(txtOutputFile.Text.Trim(), FileMode.Create);
-                _transferStart = DateTime.Now;
-                _ftpByteCount = 0;
-
-                int count = 1;
-
-                foreach (object tf in trpfiles)
-                {
-                    TrpFile f = (TrpFile)tf;
-
-                    grpStatus.Text = string.Format("Lade {0} ({1}/{2})", f.Filename, count, trpfiles.Count);
-                    Application.DoEvents();
-
-                    try
-                    {
-                        ftp.GetStream(subPath + "/" + f.Filename, fsOut, FtpConnection.FtpFileTransferType.Binary);
-                    }
-                    catch
-                    {
-                        MessageBox.Show("Fehler beim empfangen per FTP:\n" + ftp.LastError, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                        ftp.Close();
-                        break;
+                        // Only names ending in ".trp" count. They are fetched in the order the
+                        // server lists them, while the disk path uses the pattern aufnahme??.trp
+                        // in name order.
+                        if (fi.Name.EndsWith(".trp"))
+                        {
+                            TrpFile f = GetFtpFileinfo(fi);
+                            trpfiles.Add(f);
+                        }
                     }
 
-                    // The running offset grows by the listed size only after a file finishes, so
-                    // progress events for the next file add to the bytes of all earlier files.
-                    _ftpByteCount += f.Size;
-                    count++;
-                }
+                    foreach (object tf in trpfiles)
+                    {
+                        TrpFile f = (TrpFile)tf;
+                        totalSize += f.Size;
+                    }
 
-                fsOut.Close();
-                ftp.Close();
+                    pbProgress.Value = 0;
+                    pbProgress.Maximum = (int)(totalSize / (1024 * 1024));
+
+
+                    using (FileStream fsOut = new FileStream(txtOutputFile.Text.Trim(), FileMode.Create))
+                    {
+                        _transferStart = DateTime.Now;
+                        _ftpByteCount = 0;
+
+                        int count = 1;
+
+                        foreach (object tf in trpfiles)
+                        {
+                            TrpFile f = (TrpFile)tf;
+
+                            grpStatus.Text = string.Format("Lade {0} ({1}/{2})", f.Filename, count, trpfiles.Count);
+                            Application.DoEvents();
+
+                            try
+                            {
+                                ftp.GetStream(subPath + "/" + f.Filename, fsOut, FtpConnection.FtpFileTransferType.Binary);
+                            }
+                            catch
+                            {
+                                MessageBox.Show("Fehler beim empfangen per FTP:\n" + ftp.LastError, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                ftp.Close();
+                                break;
+                            }
+
+                            // The running offset grows by the listed size only after a file
+                            // finishes, so progress events for the next file add to the bytes of
+                            // all earlier files.
+                            _ftpByteCount += f.Size;
+                            count++;
+                        }
+                    }
+                }
+                finally
+                {
+                    ftp.Close();
+                }
             }
 		}
 
@@ -216,19 +223,19 @@ namespace FENSALIO
 		
 		private long GetFsFile(FileStream fsOut, string trpFile, long totalRead, long totalSize)
 		{
-			FileStream fsIn = File.OpenRead(trpFile);
-			int blockSize = 65536;
-			byte[] data = new byte[blockSize];
-			int read = 0;
-
-			while ((read = fsIn.Read(data, 0, blockSize)) > 0)
+			using (FileStream fsIn = File.OpenRead(trpFile))
 			{
-				totalRead += read;
-				fsOut.Write(data, 0, read);
-				UpdateStatus((int)(totalRead / (1024 * 1024)));
-			}
+				int blockSize = 65536;
+				byte[] data = new byte[blockSize];
+				int read = 0;
 
-			fsIn.Close();
+				while ((read = fsIn.Read(data, 0, blockSize)) > 0)
+				{
+					totalRead += read;
+					fsOut.Write(data, 0, read);
+					UpdateStatus((int)(totalRead / (1024 * 1024)));
+				}
+			}
 			
 			return totalRead;
 		}
@@ -255,9 +262,7 @@ namespace FENSALIO
         private TrpFile GetFtpFileinfo(FtpDirEntry dir)
         {
             string filename = dir.Name;
-            // The listed length is cut to int before it is stored in the long Size, so files of 2
-            // GB or more get a wrong size and skew the total.
-            int size = (int)dir.Length;
+            long size = dir.Length;
 
             return new TrpFile { Filename = filename, Size = size };
         }

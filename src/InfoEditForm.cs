@@ -39,12 +39,12 @@ namespace FENSALIO
             try
             {
                 // Only the hour, minute and second parts are kept, so an offset of a day or more
-                // wraps. A negative offset makes the constructor throw, and the picker then keeps
-                // its old value.
+                // wraps. A negative offset makes the constructor throw, and the position is then
+                // set to the start.
                 DateTime ppp = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, tspp.Hours, tspp.Minutes, tspp.Seconds);
                 dtpPlayPosition.Value = ppp;
             }
-            catch { }
+            catch { btnResetPlayPosition_Click(null, EventArgs.Empty); }
 
             // The duration is captured after the start picker was set above. That set raises
             // dtpStart_ValueChanged while _duration is still zero, but the end is set again right
@@ -76,7 +76,7 @@ namespace FENSALIO
             // The info file is written locally first and then copied to the target, so it must be
             // complete before CopyToTarget runs.
             WriteInfoXml(ppTime);
-            CopyToTarget();
+            if (!CopyToTarget()) return;
 
             DialogResult = DialogResult.OK;
             Close();
@@ -106,7 +106,7 @@ namespace FENSALIO
                            recordingStart, recordingEnd, playPosition, childrenLock);
         }
 
-        private void CopyToTarget()
+        private bool CopyToTarget()
         {
             if (Settings.CurrentConnection.UseFs)
             {
@@ -115,14 +115,21 @@ namespace FENSALIO
             else
             {
                 FtpConnection ftpConn = Common.GetFtpConnection(Settings.CurrentConnection.IpAddress, Settings.CurrentConnection.FtpUser, Settings.CurrentConnection.FtpPassword);
-                // When no FTP connection can be made, the dialog still closes with OK.
+                // When no FTP connection can be made, the dialog stays open with the edits.
                 if (ftpConn == null)
-                    return;
+                    return false;
 
-                ftpConn.SetCurrentDirectory(Settings.CurrentConnection.FtpPath + "/" + _mf.SubDir);
-                ftpConn.SendFile(Application.StartupPath + @"\tmpinfo.xml", "info.xml", FtpConnection.FtpFileTransferType.Binary);
-                ftpConn.Close();
+                try
+                {
+                    ftpConn.SetCurrentDirectory(Settings.CurrentConnection.FtpPath + "/" + _mf.SubDir);
+                    ftpConn.SendFile(Application.StartupPath + @"\tmpinfo.xml", "info.xml", FtpConnection.FtpFileTransferType.Binary);
+                }
+                finally
+                {
+                    ftpConn.Close();
+                }
             }
+            return true;
         }
 
         private void dtpStart_ValueChanged(object sender, EventArgs e)

@@ -308,6 +308,7 @@ namespace FENSALIO {
                 tc.WaitFor("# ");
             } catch {
                 SetStatusText(tab, "Verzeichnis kann nicht gelesen werden, keine Anmeldung per Telnet möglich!");
+                tc.Disconnect();
                 return false;
             }
             // Clearing the log before each command leaves only that command's output to read.
@@ -336,8 +337,7 @@ namespace FENSALIO {
 
                     // The raw cat output, prompt included, is parsed as text. GetXmlNode only
                     // looks for the tags, so the extra lines do no harm.
-                    ParseInfoXml(conn, info, false, dirName);
-                    count++;
+                    if (ParseInfoXml(conn, info, false, dirName)) count++;
                 }
             }
             tc.Disconnect();
@@ -368,20 +368,21 @@ namespace FENSALIO {
             foreach (FtpDirEntry fe in fdl) if (fe.IsDirectory) dirCount++;
             // Starts at 1 so the status shows 1-based progress "(n/N)".
             int count = 1;
+            int loaded = 0;
             string dir;
             foreach (FtpDirEntry fe in fdl) {
                 if (fe.IsDirectory) {
                     dir = fe.Name;
                     SetStatusText(tab, @"FTP Verzeichnisstruktur wird eingelesen (" + count + @"/" + dirCount + ") ...");
 
-                    FtpGetInfoXml(conn, ftp, dir);
+                    if (FtpGetInfoXml(conn, ftp, dir)) loaded++;
                     count++;
                 }
             }
             ftp.Close();
 
-            // Undoes the last increment, so count equals the number of directories visited.
-            count--;
+            // Only the directories whose info.xml was loaded and read count as videos.
+            count = loaded;
             if (count != dirCount)
                 SetStatusText(tab, string.Format("{0} Videos - {1} Videos konnten nicht eingelesen werden", count, (dirCount - count)));
             else
@@ -389,16 +390,16 @@ namespace FENSALIO {
             return true;
         }
 
-        private void FtpGetInfoXml(Connection conn, FtpConnection ftp, string dir) {
+        private bool FtpGetInfoXml(Connection conn, FtpConnection ftp, string dir) {
             try {
                 // Every directory downloads to the same temp file, so it must be parsed before the
                 // next download. If the download fails, the directory gets no list entry.
                 ftp.GetFile(conn.FtpPath + @"/" + dir + @"/info.xml", Application.StartupPath + @"\tmpinfo.xml", FtpConnection.FtpFileTransferType.ASCII);
             } catch {
                 Logger.Log("MAIN", LogLevel.Info, dir + "/info.xml konnte nicht geladen werden!");
-                return;
+                return false;
             }
-            ParseInfoXml(conn, Application.StartupPath + @"\tmpinfo.xml", true, dir);
+            return ParseInfoXml(conn, Application.StartupPath + @"\tmpinfo.xml", true, dir);
         }
 
         private bool LoadByFs(TabPage tab) {
@@ -421,8 +422,7 @@ namespace FENSALIO {
                 try {
                     // Used space sums only the files inside ~aufnahme folders.
                     foreach (FileInfo fi in new DirectoryInfo(dir + @"\~aufnahme").GetFiles("*.*")) fileSize += fi.Length;
-                    ParseInfoXml(conn, dir + @"\info.xml", true, dirName);
-                    count++;
+                    if (ParseInfoXml(conn, dir + @"\info.xml", true, dirName)) count++; else noInfoCount++;
                 } catch { noInfoCount++; }
             }
             // Stays 0 when no drive can be found for the path, so free space then shows 0 GB.
@@ -440,7 +440,7 @@ namespace FENSALIO {
             return true;
         }
 
-        private void ParseInfoXml(Connection conn, string xmlOrFilename, bool isFile, string dir) {
+        private bool ParseInfoXml(Connection conn, string xmlOrFilename, bool isFile, string dir) {
             string xml = "";
             try {
                 if (isFile) {
@@ -450,7 +450,8 @@ namespace FENSALIO {
                 } else 
                     xml = xmlOrFilename;
                 // Any missing or malformed field throws and is logged below, so that recording
-                // gets no list entry. DateTime.Parse("") and int.Parse("") both throw.
+                // gets no list entry and is not counted. DateTime.Parse("") and int.Parse("") both
+                // throw.
                 MediaFile mf = new MediaFile();
                 mf.SubDir = dir;
                 mf.Title = GetXmlNode(xml, "Title");
@@ -486,8 +487,10 @@ namespace FENSALIO {
                 // Collects distinct station names across all connections and reloads. It is never
                 // cleared and is passed to the edit and encode dialogs.
                 if (!_programs.Contains(mf.ServiceName)) _programs.Add(mf.ServiceName);
+                return true;
             } catch (Exception e) {
                 Logger.Log("MAIN", LogLevel.Info, "info.xml (" + dir + ") konnte nicht eingelesen werden\n" + e.Message + "\n" + e.StackTrace);
+                return false;
             }
         }
 
@@ -788,76 +791,79 @@ namespace FENSALIO {
             FtpConnection ftp = null;
             if (!source.UseFs) ftp = Common.GetFtpConnection((Connection)source);
             if (!target.UseFs) ftp = Common.GetFtpConnection((Connection)target);
-            if (target.UseFs) {
-                Directory.CreateDirectory(tFullPath);
-                Directory.CreateDirectory(tFullPath + @"\~aufnahme");
-            } else {
-                // Errors are ignored so an existing target directory is reused.
-                try { ftp.MakeDir(tFullPath); } catch { }
-                try { ftp.MakeDir(tFullPath + @"/~aufnahme"); } catch { }
-            }
-            if (ftp != null) ftp.Progress += new FtpConnection.ProgressDelegate(Ftp_Progress);
-
-            string[] files;
-            if (source.UseFs) {
-                files = Directory.GetFiles(sFullPath);
-            } else {
-                // Changing into the remote directory lets transfers use bare file names.
-                ftp.SetCurrentDirectory(sFullPath);
-                files = ftp.GetFilelist();
-            }
-
-            if (!target.UseFs) ftp.SetCurrentDirectory(tFullPath);
-
-            // Copies only the top-level files; the ~aufnahme files follow in a second pass. Other
-            // subfolders are not copied.
-            foreach (string file in files) {
-                string fn = Path.GetFileName(file);
-                if (source.UseFs && target.UseFs) {
-                    SetStatusText(tcConnections.SelectedTab, "Kopiere " + fn);
-                    File.Copy(file, tFullPath + @"\" + fn, true);
+            try {
+                if (target.UseFs) {
+                    Directory.CreateDirectory(tFullPath);
+                    Directory.CreateDirectory(tFullPath + @"\~aufnahme");
+                } else {
+                    // Errors are ignored so an existing target directory is reused.
+                    try { ftp.MakeDir(tFullPath); } catch { }
+                    try { ftp.MakeDir(tFullPath + @"/~aufnahme"); } catch { }
                 }
-                if (source.UseFs && !target.UseFs) {
-                    SetFtpStatus(fn);
-                    ftp.SendFile(file, fn, FtpConnection.FtpFileTransferType.Binary);
-                }
-                if (!source.UseFs && target.UseFs) {
-                    SetFtpStatus(fn);
-                    ftp.GetFile(fn, tFullPath + @"\" + fn, FtpConnection.FtpFileTransferType.Binary);
-                }
-            }
+                if (ftp != null) ftp.Progress += new FtpConnection.ProgressDelegate(Ftp_Progress);
 
-            if (source.UseFs) {
-                files = Directory.GetFiles(sFullPath + @"\~aufnahme");
-            } else {
-                ftp.SetCurrentDirectory(sFullPath + @"/~aufnahme");
-                files = ftp.GetFilelist();
-            }
+                string[] files;
+                if (source.UseFs) {
+                    files = Directory.GetFiles(sFullPath);
+                } else {
+                    // Changing into the remote directory lets transfers use bare file names.
+                    ftp.SetCurrentDirectory(sFullPath);
+                    files = ftp.GetFilelist();
+                }
 
-            if (!target.UseFs) ftp.SetCurrentDirectory(tFullPath + @"/~aufnahme");
+                if (!target.UseFs) ftp.SetCurrentDirectory(tFullPath);
 
-            foreach (string file in files) {
-                string fn = Path.GetFileName(file);
-                if (source.UseFs && target.UseFs) {
-                    SetStatusText(tcConnections.SelectedTab, "Kopiere " + fn);
-                    File.Copy(file, tFullPath + @"\~aufnahme\" + fn, true);
+                // Copies only the top-level files; the ~aufnahme files follow in a second pass.
+                // Other subfolders are not copied.
+                foreach (string file in files) {
+                    string fn = Path.GetFileName(file);
+                    if (source.UseFs && target.UseFs) {
+                        SetStatusText(tcConnections.SelectedTab, "Kopiere " + fn);
+                        File.Copy(file, tFullPath + @"\" + fn, true);
+                    }
+                    if (source.UseFs && !target.UseFs) {
+                        SetFtpStatus(fn);
+                        ftp.SendFile(file, fn, FtpConnection.FtpFileTransferType.Binary);
+                    }
+                    if (!source.UseFs && target.UseFs) {
+                        SetFtpStatus(fn);
+                        ftp.GetFile(fn, tFullPath + @"\" + fn, FtpConnection.FtpFileTransferType.Binary);
+                    }
                 }
-                if (source.UseFs && !target.UseFs) {
-                    SetFtpStatus(fn);
-                    ftp.SendFile(file, fn, FtpConnection.FtpFileTransferType.Binary);
+
+                if (source.UseFs) {
+                    files = Directory.GetFiles(sFullPath + @"\~aufnahme");
+                } else {
+                    ftp.SetCurrentDirectory(sFullPath + @"/~aufnahme");
+                    files = ftp.GetFilelist();
                 }
-                if (!source.UseFs && target.UseFs) {
-                    SetFtpStatus(fn);
-                    ftp.GetFile(fn, tFullPath + @"\~aufnahme\" + fn, FtpConnection.FtpFileTransferType.Binary);
+
+                if (!target.UseFs) ftp.SetCurrentDirectory(tFullPath + @"/~aufnahme");
+
+                foreach (string file in files) {
+                    string fn = Path.GetFileName(file);
+                    if (source.UseFs && target.UseFs) {
+                        SetStatusText(tcConnections.SelectedTab, "Kopiere " + fn);
+                        File.Copy(file, tFullPath + @"\~aufnahme\" + fn, true);
+                    }
+                    if (source.UseFs && !target.UseFs) {
+                        SetFtpStatus(fn);
+                        ftp.SendFile(file, fn, FtpConnection.FtpFileTransferType.Binary);
+                    }
+                    if (!source.UseFs && target.UseFs) {
+                        SetFtpStatus(fn);
+                        ftp.GetFile(fn, tFullPath + @"\~aufnahme\" + fn, FtpConnection.FtpFileTransferType.Binary);
+                    }
                 }
+                // The source is deleted only after both passes finish. An exception during
+                // copying leaves it in place.
+                if (move) {
+                    if (source.UseFs) Directory.Delete(sFullPath, true);
+                    else DeleteFtpDir(ftp, source, mf.SubDir);
+                }
+            } finally {
+                if (ftp != null) ftp.Close();
             }
-            // The source is deleted only after both passes finish. An exception during copying
-            // leaves it in place.
-            if (move) {
-                if (source.UseFs) Directory.Delete(sFullPath, true);
-                else DeleteFtpDir(ftp, source, mf.SubDir);
-            }
-            if (ftp != null) ftp.Close();
         }
 
         /// <summary>

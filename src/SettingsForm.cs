@@ -1758,8 +1758,14 @@ namespace FENSALIO
                     return;
                 }
 
-                ftp.SetCurrentDirectory("/tmp/usb");
-                List<FtpDirEntry> list = ftp.Dir();
+                // A receiver without /tmp/usb, or a listing that fails, finds no folder.
+                List<FtpDirEntry> list = new List<FtpDirEntry>();
+                try
+                {
+                    ftp.SetCurrentDirectory("/tmp/usb");
+                    list = ftp.Dir();
+                }
+                catch { }
 
                 bool found = false;
                 string dir;
@@ -1794,8 +1800,6 @@ namespace FENSALIO
                 }
 
                 // The connection is closed once the loop ends, whether or not a folder was found.
-                // An exception from SetCurrentDirectory("/tmp/usb") or from Dir is not caught
-                // here, so it leaves this method before Close is reached.
                 ftp.Close();
 
                 if (!found)

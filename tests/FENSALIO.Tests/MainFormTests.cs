@@ -84,6 +84,8 @@ namespace FENSALIO.Tests
                 Ui.Get<DateTimePicker>(f, "dtpPlayPosition").Value = DateTime.Today.AddHours(2);
                 Ui.Click(f, "btnOk_Click");
                 Ui.Get<TextBox>(f, "txtTitle").Text = "Neuer Titel & mehr";
+                // Cut at 1024 encoded characters, inside "&amp;".
+                Ui.Get<TextBox>(f, "txtDetailedText").Text = new string('x', 1022) + "&";
                 Ui.Get<DateTimePicker>(f, "dtpPlayPosition").Value = DateTime.Today.AddMinutes(30);
                 Ui.Click(f, "btnOk_Click");
                 return true;
@@ -95,6 +97,8 @@ namespace FENSALIO.Tests
                 string xml = File.ReadAllText(Path.Combine(dir, "info.xml"));
                 Assert.Contains("<Title>Neuer Titel &amp; mehr</Title>", xml);
                 Assert.Contains("<PlayPosition>2008-01-02T20:30:00</PlayPosition>", xml);
+                Assert.Contains("<DetailedText>" + new string('x', 1022) + "</DetailedText>", xml);
+                new System.Xml.XmlDocument().LoadXml(xml);
             }
         }
 
@@ -135,10 +139,12 @@ namespace FENSALIO.Tests
                 Ui.Click(form, "tsmGetVideo_Click");
                 Assert.Equal(File.ReadAllBytes(Ui.Ts169), File.ReadAllBytes(Path.Combine(target, "Film.ts")));
                 MediaFile mf = (MediaFile)Ui.Get<ListView>(form, "lvFiles1").Items[0].Tag;
+                // Characters a Windows file name can't hold are dropped from the title.
+                mf.Title = "Film? <A|B>*";
                 using (GetVideoForm again = new GetVideoForm(mf))
                 {
                     Ui.Call(again, "GetVideoForm_Load", null, EventArgs.Empty);
-                    Assert.Equal(Path.Combine(target, "Film.ts"), Ui.Get<TextBox>(again, "txtOutputFile").Text);
+                    Assert.Equal(Path.Combine(target, "Film AB.ts"), Ui.Get<TextBox>(again, "txtOutputFile").Text);
                 }
             }
         }

@@ -59,6 +59,12 @@ namespace FENSALIO.Tests
                 Ui.Call(form, "btnFtpBrowse_Click", Ui.Get<Button>(form, "btnFtpBrowse2"), EventArgs.Empty);
                 Assert.Equal(Video, Ui.Get<TextBox>(form, "txtFtpPath2").Text);
                 Assert.Single(dialogs.Messages);
+                // A receiver without /tmp/usb.
+                Directory.Move("/tmp/usb", "/tmp/usb-weg");
+                try { Ui.Call(form, "btnFtpBrowse_Click", Ui.Get<Button>(form, "btnFtpBrowse2"), EventArgs.Empty); }
+                finally { Directory.Move("/tmp/usb-weg", "/tmp/usb"); }
+                Assert.Equal("Verzeichnis konnte nicht ermittelt werden!", dialogs.Messages.Last());
+                Assert.Equal(Cursors.Default, form.Cursor);
             }
         }
 
@@ -112,6 +118,11 @@ namespace FENSALIO.Tests
                 if (f is InfoEditForm)
                 {
                     Ui.Get<TextBox>(f, "txtTitle").Text = "Per FTP";
+                    // Without a connection the dialog stays open with the edits.
+                    Settings.CurrentConnection.FtpPassword = "falsch";
+                    Ui.Click(f, "btnOk_Click");
+                    Assert.NotEqual(DialogResult.OK, f.DialogResult);
+                    Settings.CurrentConnection.FtpPassword = "receiver";
                     Ui.Click(f, "btnOk_Click");
                     return true;
                 }
@@ -134,7 +145,7 @@ namespace FENSALIO.Tests
                 Ui.Call(form, "lvFiles_KeyDown", null, new KeyEventArgs(Keys.Delete));
                 Assert.False(Directory.Exists(dir));
                 Assert.Empty(Ui.Get<ListView>(form, "lvFiles1").Items);
-                Assert.Equal(new[] { "Ausgewählte Videos löschen?" }, dialogs.Messages);
+                Assert.Equal(new[] { "FTP-Anmeldung konnte nicht durchgeführt werden:\n530 Login incorrect.", "Ausgewählte Videos löschen?" }, dialogs.Messages);
             }
         }
 
