@@ -95,8 +95,8 @@ namespace FENSALIO
 
         public object Clone()
         {
-            // DelayMs is not a constructor parameter, so a clone always starts with a delay of 0.
-            return new AudioInfo(Codec, Channels, BitRate, SampleRate, Language, IsoLanguageCode, Id, Selected, TargetType);
+            // DelayMs is not a constructor parameter, so it is copied after construction.
+            return new AudioInfo(Codec, Channels, BitRate, SampleRate, Language, IsoLanguageCode, Id, Selected, TargetType) { DelayMs = DelayMs };
         }
 	}
 }

@@ -24,7 +24,8 @@ namespace FENSALIO
             FileStream TSFile = File.Open(_filename, FileMode.Open, FileAccess.Read);
             BinaryWriter IdxWriter;
 
-            IdxWriter = new BinaryWriter(File.Open(_filename + ".idx", FileMode.Create, FileAccess.Write));
+            // Without an index path the index is written beside the input file.
+            IdxWriter = new BinaryWriter(File.Open(_idxPath.Length > 0 ? _idxPath : _filename + ".idx", FileMode.Create, FileAccess.Write));
             // A multiple of the packet size, so a full read ends on a packet boundary.
             int BufSize = (int)Common.TS_PACKET_SIZE * 10000;
             // Negative until the first PCR is seen, then it holds that first PCR as the time
@@ -73,9 +74,9 @@ namespace FENSALIO
                         // clock.
                         if ((PTS - Start) >= (27000*90) )
                         {
-                            // Uses Start, the PCR of the previous entry, not the current PTS; for
-                            // example, Start - origin = 2430000 gives 90 ms.
-                            PlayLength = (Start - PTSperIdx) / 27000;
+                            // The time of this packet since the origin; for example, PTS - origin =
+                            // 2430000 gives 90 ms.
+                            PlayLength = (PTS - PTSperIdx) / 27000;
                             TimeSpan TSOffset = System.TimeSpan.FromMilliseconds(PlayLength);
                             Debug.WriteLine("#" + ReadPos.ToString("D8") + "  TS: " + TSOffset.ToString() + "  " + Count);
 

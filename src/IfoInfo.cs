@@ -9,18 +9,20 @@ namespace FENSALIO
     public class IfoInfo : Form
     {
         private IContainer components = null;
+        private String[] _files;
 
-        public IfoInfo()
+        /// <summary>
+        /// Shows the aufnahme.ifo files given, one column each.
+        /// </summary>
+        public IfoInfo(params String[] files)
         {
             InitializeComponent();
+            _files = files;
         }
 
         private void IfoInfo_Load(object sender, EventArgs e)
         {
-            String[] file = new string[] {
-                @"D:\wintest\VidMan\bin\Debug\Temp\aufnahme.ifo", 
-                @"D:\Download\Video\kathrein\video\Die Entscheidung-2008-01-28T21-47-52\aufnahme.ifo"
-            };
+            String[] file = _files;
 
             int srce = 0;
             foreach (String s in file)
@@ -30,47 +32,47 @@ namespace FENSALIO
                 l.Left = (srce * 55) + 10;
                 l.Width = 52;
                 l.Height = 15;
-                // Drops the first 18 characters of the path, so paths shorter than that throw.
-                l.Text = s.Substring(18);
+                // The recording folder's name, as every file is called aufnahme.ifo.
+                l.Text = Path.GetFileName(Path.GetDirectoryName(s));
                 this.Controls.Add(l);
-                BinaryReader br = new BinaryReader(File.Open(s, FileMode.Open));
-                // Skips the 576-byte header (144 little-endian Int32 values), which are read and
-                // discarded.
-                for (int i = 0; i < 144; i++)
+                using (BinaryReader br = new BinaryReader(File.OpenRead(s)))
                 {
-                    int val = br.ReadInt32();
-                }
-                int row = 0;
-                int count = br.ReadInt32();
-                AddLabel(row, srce, String.Format("Anz:{0}", count));
-                row += 2;
-                // Reads count - 2 AT/AP pairs; a count of 2 or less reads none and goes straight
-                // to VT.
-                for (int i = 0; i < count - 2; i++)
-                {
-                    int at = br.ReadInt32();
-                    AddLabel(row, srce, String.Format("AT:{0:X}", at));
+                    // Skips the 576-byte header (144 little-endian Int32 values), which are read and
+                    // discarded.
+                    for (int i = 0; i < 144; i++)
+                    {
+                        int val = br.ReadInt32();
+                    }
+                    int row = 0;
+                    int count = br.ReadInt32();
+                    AddLabel(row, srce, String.Format("Anz:{0}", count));
+                    row += 2;
+                    // Reads count - 2 AT/AP pairs; a count of 2 or less reads none and goes straight
+                    // to VT.
+                    for (int i = 0; i < count - 2; i++)
+                    {
+                        int at = br.ReadInt32();
+                        AddLabel(row, srce, String.Format("AT:{0:X}", at));
+                        row++;
+                        int ap = br.ReadInt32();
+                        AddLabel(row, srce, String.Format("AP:{0:X}", ap));
+                        row++;
+                    }
+                    // Fixed row 12 leaves room for five AT/AP pairs, which fill rows 2 to 11.
+                    row = 12;
+                    int vt = br.ReadInt32();
+                    AddLabel(row, srce, String.Format("VT:{0:X}", vt));
                     row++;
-                    int ap = br.ReadInt32();
-                    AddLabel(row, srce, String.Format("AP:{0:X}", ap));
+                    int vp = br.ReadInt32();
+                    AddLabel(row, srce, String.Format("VP:{0:X}", vp));
+                    row += 2;
+                    int x1 = br.ReadInt32();
+                    AddLabel(row, srce, String.Format("X1:{0:X}", x1));
+                    row++;
+                    int x2 = br.ReadInt32();
+                    AddLabel(row, srce, String.Format("X2:{0:X}", x2));
                     row++;
                 }
-                // Fixed row 12 leaves room for five AT/AP pairs, which fill rows 2 to 11.
-                row = 12;
-                int vt = br.ReadInt32();
-                AddLabel(row, srce, String.Format("VT:{0:X}", vt));
-                row++;
-                int vp = br.ReadInt32();
-                AddLabel(row, srce, String.Format("VP:{0:X}", vp));
-                row += 2;
-                int x1 = br.ReadInt32();
-                AddLabel(row, srce, String.Format("X1:{0:X}", x1));
-                row++;
-                int x2 = br.ReadInt32();
-                AddLabel(row, srce, String.Format("X2:{0:X}", x2));
-                row++;
-
-                br.Close();
 
                 srce++;
             }

@@ -94,134 +94,139 @@ namespace FENSALIO
             // MediaInfo
             MediaInfo mi = new MediaInfo();
             mi.Open(filename);
-            Logger.Log("MediaFileInfo", LogLevel.Info, "Inputfile=" + filename);
-
-            // Get values from MediaInfo
-            string container = mi.Get(StreamKind.General, 0, "Format");
-            string mi_filesize = mi.Get(StreamKind.General, 0, "Filesize");
-            string mi_playtime = mi.Get(StreamKind.General, 0, "Playtime");
-            string mi_vBitRate = mi.Get(StreamKind.Video, 0, "BitRate");
-            string mi_vCodec = mi.Get(StreamKind.Video, 0, "Codec");
-            string mi_vResX = mi.Get(StreamKind.Video, 0, "Width");
-            string mi_vResY = mi.Get(StreamKind.Video, 0, "Height");
-            string mi_vAspectR = mi.Get(StreamKind.Video, 0, "DisplayAspectRatio/String");
-            string mi_vAspectRVal = mi.Get(StreamKind.Video, 0, "DisplayAspectRatio");
-            string mi_vFramerate = mi.Get(StreamKind.Video, 0, "FrameRate");
-
-            SourceFile = filename;
             try
             {
-                FileSize = new FileInfo(filename).Length;
-            }
-            catch
-            {
-                FileSize = 0;
-            }
-            Container = container;
+                Logger.Log("MediaFileInfo", LogLevel.Info, "Inputfile=" + filename);
 
-            // parse into Video
-            int vBitRate = 0;
-            int vResX = 0;
-            int vResY = 0;
-            decimal vAspectRVal = 0;
-            // MediaInfo may report the bit rate with a '.' decimal separator; it is swapped to ','
-            // for German parsing, then bits/s become kbit/s, e.g. "1500000" gives 1500. The
-            // leading "0" turns an empty string into 0 instead of an exception.
-            try { vBitRate = (int)Math.Round(decimal.Parse("0" + mi_vBitRate.Replace(".", ","), Common.GermanCulture) / 1000M, 0, MidpointRounding.AwayFromZero); } catch { }
-            // Prefixing "0" keeps an empty value parseable as 0; a non-numeric value leaves the
-            // default 0 through the empty catch.
-            try { vResX = int.Parse("0" + mi_vResX); } catch { }
-            try { vResY = int.Parse("0" + mi_vResY); } catch { }
-            try { vAspectRVal = decimal.Parse("0" + mi_vAspectRVal.Replace(".", ","), Common.GermanCulture); } catch { }
-            // Only a value with a '.' is trimmed, so "25.000" becomes "25" and "23.976" stays;
-            // without the guard, an integer rate like "30" would lose its zero.
-            if (mi_vFramerate.IndexOf(".") > 0)
-            {
-                while (mi_vFramerate.EndsWith("0")) mi_vFramerate = mi_vFramerate.Substring(0, mi_vFramerate.Length - 1);    // remove trailing 0's
-                if (mi_vFramerate.EndsWith(".")) mi_vFramerate = mi_vFramerate.Substring(0, mi_vFramerate.Length - 1);      // remove trailing .
-            }
-            _video = new VideoInfo(mi_vCodec, vBitRate, vResX, vResY, mi_vAspectR, vAspectRVal, mi_vFramerate);
+                // Get values from MediaInfo
+                string container = mi.Get(StreamKind.General, 0, "Format");
+                string mi_filesize = mi.Get(StreamKind.General, 0, "Filesize");
+                string mi_playtime = mi.Get(StreamKind.General, 0, "Playtime");
+                string mi_vBitRate = mi.Get(StreamKind.Video, 0, "BitRate");
+                string mi_vCodec = mi.Get(StreamKind.Video, 0, "Codec");
+                string mi_vResX = mi.Get(StreamKind.Video, 0, "Width");
+                string mi_vResY = mi.Get(StreamKind.Video, 0, "Height");
+                string mi_vAspectR = mi.Get(StreamKind.Video, 0, "DisplayAspectRatio/String");
+                string mi_vAspectRVal = mi.Get(StreamKind.Video, 0, "DisplayAspectRatio");
+                string mi_vFramerate = mi.Get(StreamKind.Video, 0, "FrameRate");
 
-            // parse playtime
-            try { PlayTimeMSec = (long)decimal.Parse("0" + mi_playtime.Replace(".", ","), Common.GermanCulture); } catch { }
-
-            // fallback using ffmpeg
-            if (PlayTimeMSec < 100 || _video.ResolutionX == 0 || _video.FrameRate.Length == 0 || _video.AspectRatio.Length == 0)
-            {
-                GetFileInfoByFfmpeg();
-            }
-
-            // Set after the fallback so it reflects whichever source delivered the value.
-            PlayTime = TimeSpan.FromMilliseconds(PlayTimeMSec);
-
-
-            // Audio
-            int streamsAudio = mi.Count_Get(StreamKind.Audio);
-
-            Logger.Log("MediaFileInfo", LogLevel.Debug, string.Format("Video: Format={0} (Container: {1}), {2}x{3}, {4}fps, {5}, {6}:{7:D2}:{8:D2}, {9} audío streams", _video.Codec, Container, _video.ResolutionX, _video.ResolutionY, _video.FrameRate, _video.AspectRatio, PlayTime.Hours, PlayTime.Minutes, PlayTime.Seconds, streamsAudio));
-
-            _audio = new List<AudioInfo>();
-            for (int ia = 0; ia < streamsAudio; ia++)
-            {
-                string mi_aCodec = mi.Get(StreamKind.Audio, ia, "Codec");
-                string mi_aChannels = mi.Get(StreamKind.Audio, ia, "Channels");
-                string mi_aBitrate = mi.Get(StreamKind.Audio, ia, "BitRate");
-                string mi_aSamplingrate = mi.Get(StreamKind.Audio, ia, "SamplingRate");
-                string mi_aLanguage = mi.Get(StreamKind.Audio, ia, "Language");
-                string mi_aTitle = mi.Get(StreamKind.Audio, ia, "Language_More");     // Title of Audio Stream
-
-                string language = "Deutsch";
-                string languageShort = "ger";
-                // retrieve long language name
-                CultureInfo cultureInfo = null;
-                // Unknown or empty language codes throw here and leave cultureInfo null, so the
-                // raw MediaInfo text or the German default is used.
-                try { cultureInfo = new CultureInfo(mi_aLanguage); } catch{}
-                // An empty code can yield the invariant culture, whose display name is not a
-                // language; that case is treated like an unknown code.
-                if (cultureInfo != null && !cultureInfo.DisplayName.StartsWith("Invar"))
+                SourceFile = filename;
+                try
                 {
-                    language = cultureInfo.DisplayName;
-                    languageShort = cultureInfo.ThreeLetterISOLanguageName;
+                    FileSize = new FileInfo(filename).Length;
                 }
-                else
+                catch
                 {
-                    // The three-letter code stays "ger" in this branch even when the long name is
-                    // taken from the raw value.
-                    language = mi_aLanguage.Length > 0 ? mi_aLanguage : language;
+                    FileSize = 0;
+                }
+                Container = container;
+
+                // parse into Video
+                int vBitRate = 0;
+                int vResX = 0;
+                int vResY = 0;
+                decimal vAspectRVal = 0;
+                // MediaInfo may report the bit rate with a '.' decimal separator; it is swapped to ','
+                // for German parsing, then bits/s become kbit/s, e.g. "1500000" gives 1500. The
+                // leading "0" turns an empty string into 0 instead of an exception.
+                try { vBitRate = (int)Math.Round(decimal.Parse("0" + mi_vBitRate.Replace(".", ","), Common.GermanCulture) / 1000M, 0, MidpointRounding.AwayFromZero); } catch { }
+                // Prefixing "0" keeps an empty value parseable as 0; a non-numeric value leaves the
+                // default 0 through the empty catch.
+                try { vResX = int.Parse("0" + mi_vResX); } catch { }
+                try { vResY = int.Parse("0" + mi_vResY); } catch { }
+                try { vAspectRVal = decimal.Parse("0" + mi_vAspectRVal.Replace(".", ","), Common.GermanCulture); } catch { }
+                // Only a value with a '.' is trimmed, so "25.000" becomes "25" and "23.976" stays;
+                // without the guard, an integer rate like "30" would lose its zero.
+                if (mi_vFramerate.IndexOf(".") > 0)
+                {
+                    while (mi_vFramerate.EndsWith("0")) mi_vFramerate = mi_vFramerate.Substring(0, mi_vFramerate.Length - 1);    // remove trailing 0's
+                    if (mi_vFramerate.EndsWith(".")) mi_vFramerate = mi_vFramerate.Substring(0, mi_vFramerate.Length - 1);      // remove trailing .
+                }
+                _video = new VideoInfo(mi_vCodec, vBitRate, vResX, vResY, mi_vAspectR, vAspectRVal, mi_vFramerate);
+
+                // parse playtime
+                try { PlayTimeMSec = (long)decimal.Parse("0" + mi_playtime.Replace(".", ","), Common.GermanCulture); } catch { }
+
+                // fallback using ffmpeg
+                if (PlayTimeMSec < 100 || _video.ResolutionX == 0 || _video.FrameRate.Length == 0 || _video.AspectRatio.Length == 0)
+                {
+                    GetFileInfoByFfmpeg();
                 }
 
-                Logger.Log("MediaFileInfo", LogLevel.Debug, string.Format("Audio #{0}: Codec={1}, Channels={2}, Bitrate={3}, Samplingrate={4}, Language={5} {6}", ia, mi_aCodec, mi_aChannels, mi_aBitrate, mi_aSamplingrate, language, mi_aTitle));
+                // Set after the fallback so it reflects whichever source delivered the value.
+                PlayTime = TimeSpan.FromMilliseconds(PlayTimeMSec);
 
 
-                int aChannels = 0;
-                int aBitrate = 0;
-                int aSamplingrate = 0;
-                try { aChannels = int.Parse("0" + mi_aChannels); } catch { }
-                try { aBitrate = int.Parse("0" + mi_aBitrate) / 1000; } catch { }
-                try { aSamplingrate = int.Parse("0" + mi_aSamplingrate); } catch { }
-                // A stream title overrides the long name with the raw language code plus the
-                // title, so CheckAudio no longer matches such a stream as "Deutsch".
-                if (mi_aTitle.Trim().Length > 0)
+                // Audio
+                int streamsAudio = mi.Count_Get(StreamKind.Audio);
+
+                Logger.Log("MediaFileInfo", LogLevel.Debug, string.Format("Video: Format={0} (Container: {1}), {2}x{3}, {4}fps, {5}, {6}:{7:D2}:{8:D2}, {9} audío streams", _video.Codec, Container, _video.ResolutionX, _video.ResolutionY, _video.FrameRate, _video.AspectRatio, PlayTime.Hours, PlayTime.Minutes, PlayTime.Seconds, streamsAudio));
+
+                _audio = new List<AudioInfo>();
+                for (int ia = 0; ia < streamsAudio; ia++)
                 {
-                    // Mark title as Audio class in Language
-                    language = mi_aLanguage + " - " + mi_aTitle;
+                    string mi_aCodec = mi.Get(StreamKind.Audio, ia, "Codec");
+                    string mi_aChannels = mi.Get(StreamKind.Audio, ia, "Channels");
+                    string mi_aBitrate = mi.Get(StreamKind.Audio, ia, "BitRate");
+                    string mi_aSamplingrate = mi.Get(StreamKind.Audio, ia, "SamplingRate");
+                    string mi_aLanguage = mi.Get(StreamKind.Audio, ia, "Language");
+                    string mi_aTitle = mi.Get(StreamKind.Audio, ia, "Language_More");     // Title of Audio Stream
+
+                    string language = "Deutsch";
+                    string languageShort = "ger";
+                    // retrieve long language name
+                    CultureInfo cultureInfo = null;
+                    // Unknown or empty language codes throw here and leave cultureInfo null, so the
+                    // raw MediaInfo text or the German default is used.
+                    try { cultureInfo = new CultureInfo(mi_aLanguage); } catch{}
+                    // An empty code can yield the invariant culture, whose display name is not a
+                    // language; that case is treated like an unknown code.
+                    if (cultureInfo != null && !cultureInfo.DisplayName.StartsWith("Invar"))
+                    {
+                        language = cultureInfo.DisplayName;
+                        languageShort = cultureInfo.ThreeLetterISOLanguageName;
+                    }
+                    else
+                    {
+                        // The three-letter code stays "ger" in this branch even when the long name is
+                        // taken from the raw value.
+                        language = mi_aLanguage.Length > 0 ? mi_aLanguage : language;
+                    }
+
+                    Logger.Log("MediaFileInfo", LogLevel.Debug, string.Format("Audio #{0}: Codec={1}, Channels={2}, Bitrate={3}, Samplingrate={4}, Language={5} {6}", ia, mi_aCodec, mi_aChannels, mi_aBitrate, mi_aSamplingrate, language, mi_aTitle));
+
+
+                    int aChannels = 0;
+                    int aBitrate = 0;
+                    int aSamplingrate = 0;
+                    try { aChannels = int.Parse("0" + mi_aChannels); } catch { }
+                    try { aBitrate = int.Parse("0" + mi_aBitrate) / 1000; } catch { }
+                    try { aSamplingrate = int.Parse("0" + mi_aSamplingrate); } catch { }
+                    // A stream title overrides the long name with the raw language code plus the
+                    // title, so CheckAudio no longer matches such a stream as "Deutsch".
+                    if (mi_aTitle.Trim().Length > 0)
+                    {
+                        // Mark title as Audio class in Language
+                        language = mi_aLanguage + " - " + mi_aTitle;
+                    }
+
+                    // Must run after the video info is final, because the target type depends on the
+                    // frame rate.
+                    int AudioTargetType = GetAudioTargetType(mi_aCodec, aChannels);
+                    _audio.Add(new AudioInfo(mi_aCodec, aChannels, aBitrate, aSamplingrate, language, languageShort, 0, false, AudioTargetType));
                 }
 
-                // Must run after the video info is final, because the target type depends on the
-                // frame rate.
-                int AudioTargetType = GetAudioTargetType(mi_aCodec, aChannels);
-                _audio.Add(new AudioInfo(mi_aCodec, aChannels, aBitrate, aSamplingrate, language, languageShort, 0, false, AudioTargetType));
+                // set mencoder audio id value
+                if (streamsAudio > 1) GetMencoderAudioIds();
+
+                // check if any audio stream is set
+                CheckAudio();
             }
-
-            // set mencoder audio id value
-            if (streamsAudio > 1) GetMencoderAudioIds();
-
-            // check if any audio stream is set
-            CheckAudio();
-
-            // close MediaInfo
-            mi.Close();
+            finally
+            {
+                // close MediaInfo, also when reading fails
+                mi.Close();
+            }
         }
 
         // loads ffmpeg infos if MediaInfo failed
@@ -241,6 +246,7 @@ namespace FENSALIO
             // ffmpeg prints stream details to standard error when given only an input, so that
             // stream is parsed, not standard output.
             string result = proc.StandardError.ReadToEnd(); // read StandardError
+            proc.Close();
             int pos = 0;
             int end = 0;
 
@@ -286,12 +292,12 @@ namespace FENSALIO
                             // check for Resolution
                             try
                             {
-                                // A token like "720x576" starts with a digit and has an 'x' after
-                                // the first character; tokens such as "0x31" can match too, and
-                                // failed parses are ignored.
+                                // A token like "720x576" or "720x576," starts with a digit and
+                                // has an 'x' after the first character; tokens such as "0x31"
+                                // can match too, and failed parses are ignored.
                                 if (Char.IsDigit(parts[i][0]) && parts[i].IndexOf("x") > 0)
                                 {
-                                    string[] res = parts[i].Split('x');
+                                    string[] res = parts[i].TrimEnd(',').Split('x');
                                     _video.ResolutionX = int.Parse(res[0]);
                                     _video.ResolutionY = int.Parse(res[1]);
                                 }
@@ -355,6 +361,7 @@ namespace FENSALIO
             Process proc = Process.Start(psi);
             proc.WaitForExit(30 * 1000); // wait max 30 sec. for response
             string result = proc.StandardOutput.ReadToEnd(); // read StandardOut
+            proc.Close();
 
             // IDs are assigned in output order, so the n-th ID_AUDIO_ID line is assumed to belong
             // to the n-th MediaInfo stream.
@@ -453,10 +460,11 @@ namespace FENSALIO
             Process proc = Process.Start(psi);
             proc.WaitForExit(15 * 1000); // wait max 15 sec. for response
             string result = proc.StandardOutput.ReadToEnd(); // read StandardOut
+            proc.Close();
 
             string[] lines = result.Split('\r');
-            // parse DVD titles
-            DvdTitleCount = int.Parse(GetValueFromText(lines, 0, "ID_DVD_TITLES"));
+            // parse DVD titles; without a title count line (no disc) the "0" gives no titles
+            DvdTitleCount = int.Parse("0" + GetValueFromText(lines, 0, "ID_DVD_TITLES"));
             // With no titles, DvdDevice and SourceFile stay empty and the arrays stay null.
             if (DvdTitleCount == 0) return;  // no DVD?!
 
@@ -493,6 +501,7 @@ namespace FENSALIO
             Process proc = Process.Start(psi);
             proc.WaitForExit(30 * 1000); // wait max 30 sec. for response
             string result = proc.StandardOutput.ReadToEnd(); // read StandardOut
+            proc.Close();
 
             string[] lines = result.Split('\r');
             // read Length
@@ -515,7 +524,7 @@ namespace FENSALIO
                     // An aspect code starting with "3" is read as 16/9; every other value counts
                     // as 4/3.
                     string vAspect = (tokens[3].StartsWith("3") ? "16/9" : "4/3");
-                    decimal vAspectVal = (tokens[3].StartsWith("3") ? 1.776M : 1.333M);
+                    decimal vAspectVal = (tokens[3].StartsWith("3") ? 1.778M : 1.333M);
                     string vFrameRate = tokens[4];
                     if (vFrameRate.IndexOf(".") > 0)
                     {
@@ -730,8 +739,8 @@ namespace FENSALIO
         //Interfaces
         public object Clone()
         {
-            // Only the fields listed are copied; target, DVD, subtitle and transcoding settings
-            // keep their defaults in the copy.
+            // Only the fields listed are copied; target, subtitle and transcoding settings keep
+            // their defaults in the copy.
             MediaFileInfo copy = new MediaFileInfo();
             copy.SourceFile = this.SourceFile;
             copy.Container = this.Container;
@@ -745,11 +754,19 @@ namespace FENSALIO
             copy.InfoCategory = this.InfoCategory;
             copy.InfoServiceName = this.InfoServiceName;
             copy.Conversion = this.Conversion;
+            copy.DvdTitleCount = this.DvdTitleCount;
+            copy.DvdDevice = this.DvdDevice;
+            copy.DvdSelectedTitle = this.DvdSelectedTitle;
+            copy.DvdTitleChapters = this.DvdTitleChapters;
+            copy.DvdTitleLengths = this.DvdTitleLengths;
             // Video and audio entries are cloned, so changes to the copy's tracks leave this
-            // instance unchanged.
-            copy.Video = (VideoInfo)this.Video.Clone();
-            copy.Audio = new List<AudioInfo>(this.Audio.Count);
-            foreach (AudioInfo audio in this.Audio) copy.Audio.Add((AudioInfo)audio.Clone());
+            // instance unchanged. A DVD whose title is not loaded yet has neither.
+            if (this.Video != null) copy.Video = (VideoInfo)this.Video.Clone();
+            if (this.Audio != null)
+            {
+                copy.Audio = new List<AudioInfo>(this.Audio.Count);
+                foreach (AudioInfo audio in this.Audio) copy.Audio.Add((AudioInfo)audio.Clone());
+            }
             return copy;
         }
         #endregion

@@ -69,6 +69,8 @@ namespace FENSALIO
 			{
 				components.Dispose();
 			}
+			// The graph is stopped and detached, so it posts nothing to the destroyed window.
+			if( disposing ) CleanUp();
 			base.Dispose( disposing );
 		}
 
@@ -86,8 +88,9 @@ namespace FENSALIO
 
 		private void PreviewForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			// Closing only hides the form, so the filter graph and position stay alive for the
-			// next preview.
+			// Closing by the user only hides the form, so the filter graph and position stay alive
+			// for the next preview; shutdown, application exit and the owner's close go through.
+			if (e.CloseReason != CloseReason.UserClosing) return;
 			e.Cancel = true;
 			Hide();
 		}
@@ -264,6 +267,9 @@ namespace FENSALIO
 			if (_objMediaEvent != null) _objMediaEvent = null;
 			if (_objVideoWindow != null) _objVideoWindow = null;
 			if (_objBasicAudio != null) _objBasicAudio = null;
+			// The COM graph is released at once, so it lets go of its source file.
+			if (_objFilterGraph != null && System.Runtime.InteropServices.Marshal.IsComObject(_objFilterGraph))
+				System.Runtime.InteropServices.Marshal.ReleaseComObject(_objFilterGraph);
 			if (_objFilterGraph != null) _objFilterGraph = null;
 		}
 

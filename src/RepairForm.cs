@@ -102,11 +102,10 @@ namespace FENSALIO
 					_infos.Add(mfi);
 					totsize += mfi.FileSize;
 					totplaytime += mfi.PlayTimeMSec;
-					// The check uses the running total of all files read so far, in 188-byte
-					// transport stream packets.
-					if (totsize % Common.TS_PACKET_SIZE != 0)
+					// Each file must hold whole 188-byte transport stream packets.
+					if (mfi.FileSize % Common.TS_PACKET_SIZE != 0)
 					{
-						txtResult.Text += System.IO.Path.GetFileName(file) + " hat falsche Größe! (nicht durch 188 teilbar)";
+						txtResult.Text += System.IO.Path.GetFileName(file) + " hat falsche Größe! (nicht durch 188 teilbar)\r\n";
 					}
 				}
 				catch
@@ -126,7 +125,7 @@ namespace FENSALIO
 			TimeSpan ts = TimeSpan.FromMilliseconds(totplaytime);
 
 			#region Anzeige
-			txtResult.Text = string.Format(
+			txtResult.Text += string.Format(
 				"Größe: {0} Byte ({1} Datei{2})\r\nGesamtdauer: {3}:{4:D2}:{5:D2}.{6:D3}\r\n",
 				totsize.ToString("N0"), files.Length, files.Length > 1 ?"en" : "",
 				ts.Hours, ts.Minutes, ts.Seconds, ts.Milliseconds);
@@ -170,7 +169,7 @@ namespace FENSALIO
 			string idxFile = path + @"~aufnahme\aufnahme.idx";
 			if (File.Exists(idxFile))
 			{
-				BinaryReader read = new BinaryReader(File.Open(idxFile, FileMode.Open));
+				BinaryReader read = new BinaryReader(File.OpenRead(idxFile));
 
 				if (read.BaseStream.Length > 16)
 				{

@@ -256,11 +256,17 @@ namespace FENSALIO
 
 		private void btnGo_Click(object sender, System.EventArgs e)
 		{
+			int maxPackets;
 			// A target file is needed only when neither in-place patching nor debug mode is
 			// chosen; debug mode alone may run without one.
 			if ( (!chkPatchSource.Checked) && (txtTargetfile.Text.Trim().Length==0) && (!chkDebug.Checked) )
 			{
 				MessageBox.Show("Bitte Zieldatei angeben!",this.Text,MessageBoxButtons.OK,MessageBoxIcon.Warning);
+			}
+			else if (!int.TryParse(txtMaxPackets.Text, out maxPackets))
+			{
+				// The field starts as "-1", no limit.
+				MessageBox.Show("Bitte eine Zahl als max. Paketanzahl angeben!",this.Text,MessageBoxButtons.OK,MessageBoxIcon.Warning);
 			}
 			else
 			{
@@ -268,8 +274,7 @@ namespace FENSALIO
 				// Lets the disabled Start button repaint before PatchTS is called.
 				Application.DoEvents();
 
-				// int.Parse throws on empty or non-numeric text; the field starts as "-1".
-				TsPatcher m = new TsPatcher(txtInputfile.Text,txtTargetfile.Text,chkPatchSource.Checked,chkDebug.Checked,int.Parse(txtMaxPackets.Text));
+				TsPatcher m = new TsPatcher(txtInputfile.Text,txtTargetfile.Text,chkPatchSource.Checked,chkDebug.Checked,maxPackets);
 				TsPatcher.TsPatcherProgressDelegate p = new TsPatcher.TsPatcherProgressDelegate(Ts_Progress);
 				m.PatchTS(p);
 				MessageBox.Show("Fertig!");

@@ -89,6 +89,11 @@ namespace FENSALIO.Tests
             string xml = File.ReadAllText(Path.Combine(dir, "info.xml"));
             Assert.Contains("<F16to9>true</F16to9>", xml);
             Assert.Contains("<KathreinTopic>2</KathreinTopic>", xml);
+            using (IfoInfo ifo = new IfoInfo(Path.Combine(dir, "aufnahme.ifo")))
+            {
+                ifo.Show();
+                Assert.Equal(new[] { Path.GetFileName(dir), "Anz:3", "AT:4", "AP:A00", "VT:2", "VP:9FF", "X1:10", "X2:64" }, ifo.Controls.Cast<Control>().Select(c => c.Text));
+            }
         }
 
         /// <summary>
@@ -134,6 +139,15 @@ namespace FENSALIO.Tests
             Assert.InRange(seconds, 1.5, 3.5);
             Assert.Equal("4:0xa00 10:0xa01 <Audio>2</Audio>", AudioEntries(dir));
             Assert.Contains("<HD>true</HD>", File.ReadAllText(Path.Combine(dir, "info.xml")));
+            // The user's close hides the preview for the next encode; the application's exit closes it.
+            using (PreviewForm preview = new PreviewForm())
+            {
+                FormClosingEventArgs user = new FormClosingEventArgs(CloseReason.UserClosing, false), exit = new FormClosingEventArgs(CloseReason.ApplicationExitCall, false);
+                Ui.Call(preview, "PreviewForm_FormClosing", null, user);
+                Ui.Call(preview, "PreviewForm_FormClosing", null, exit);
+                Assert.True(user.Cancel);
+                Assert.False(exit.Cancel);
+            }
         }
 
         [Fact]
@@ -146,10 +160,12 @@ namespace FENSALIO.Tests
                 string[] messages = NewVideo(form, ef =>
                 {
                     Ui.Click(ef, "btnStart_Click");
+                    // A folder without a DVD has no titles.
+                    ef.LoadSource(root, true);
                     ef.LoadSource(Ui.Ts169, false);
                     Ui.Get<TextBox>(ef, "txtTitle").Text = " ";
                 });
-                Assert.Equal(new[] { "Bitte eine Quelle (Datei oder DVD) wählen!", "Bitte einen Titel angeben!" }, messages);
+                Assert.Equal(new[] { "Bitte eine Quelle (Datei oder DVD) wählen!", "Die Quelle konnte nicht eingelesen werden:\nKeine DVD-Titel gefunden", "Bitte einen Titel angeben!" }, messages);
             }
             Assert.Empty(Directory.GetDirectories(root));
         }
@@ -221,6 +237,10 @@ namespace FENSALIO.Tests
             string dir = Directory.GetDirectories(root).Single();
             Assert.Equal("mpeg2video,0x9ff ac3,2,0xa00", Ui.StreamIds(Path.Combine(dir, "~aufnahme", "aufnahme00.trp"), "codec_name,channels,id"));
             Assert.Equal("10:0xa00 <Audio>4</Audio>", AudioEntries(dir));
+            // A copy of the DVD's titles, before a title is loaded, is still the DVD's.
+            MediaFileInfo scan = new MediaFileInfo(dvd, -1);
+            scan.DvdSelectedTitle = 1;
+            Assert.Equal("DVD Titel #1, Dauer: 0:00:04", ((MediaFileInfo)scan.Clone()).ToString());
             for (int i = 0; i < 100 && !(File.Exists(dump) && new FileInfo(dump).Length > 0); i++) System.Threading.Thread.Sleep(100);
             Environment.SetEnvironmentVariable("MPLAYER_HOME", null);
             Assert.True(File.Exists(dump) && new FileInfo(dump).Length > 0);

@@ -64,7 +64,7 @@ namespace FENSALIO.Tests
             Assert.Equal(ts, File.ReadAllBytes(Path.Combine(dir, "film.ts")));
         }
 
-        static void Patch(string input, string target, bool inPlace, bool debug, int maxPackets, Ui.Dialogs dialogs)
+        static void Patch(string input, string target, bool inPlace, bool debug, string maxPackets, Ui.Dialogs dialogs)
         {
             using (TsPatcherForm form = new TsPatcherForm())
             {
@@ -72,7 +72,7 @@ namespace FENSALIO.Tests
                 Ui.Get<CheckBox>(form, "chkPatchSource").Checked = inPlace;
                 Ui.Get<TextBox>(form, "txtTargetfile").Text = target;
                 Ui.Get<CheckBox>(form, "chkDebug").Checked = debug;
-                Ui.Get<TextBox>(form, "txtMaxPackets").Text = maxPackets.ToString();
+                Ui.Get<TextBox>(form, "txtMaxPackets").Text = maxPackets;
                 Ui.Click(form, "btnGo_Click");
             }
         }
@@ -87,9 +87,9 @@ namespace FENSALIO.Tests
             Assert.Equal("mpeg2video,0x100 mp2,0x101", Ui.StreamIds(source));
             using (Ui.Dialogs dialogs = Ui.Answer())
             {
-                Patch(source, "", false, false, -1, dialogs);
-                Patch(source, target, false, false, -1, dialogs);
-                Patch(copy, "", true, false, -1, dialogs);
+                Patch(source, "", false, false, "-1", dialogs);
+                Patch(source, target, false, false, "-1", dialogs);
+                Patch(copy, "", true, false, "-1", dialogs);
                 Assert.Equal(new[] { "Bitte Zieldatei angeben!", "Fertig!", "Fertig!" }, dialogs.Messages);
             }
             Assert.Equal("mpeg2video,0x9ff mp2,0xa00", Ui.StreamIds(target));
@@ -107,14 +107,16 @@ namespace FENSALIO.Tests
             File.Copy(Ui.Ts169, source);
             using (Ui.Dialogs dialogs = Ui.Answer())
             {
-                Patch(source, "", false, true, -1, dialogs);
+                Patch(source, "", false, true, "-1", dialogs);
                 Assert.Equal(File.ReadAllBytes(Ui.Ts169), File.ReadAllBytes(source));
                 string log = File.ReadAllText(source + ".log");
                 Assert.Contains("PMT PID: 0x1000", log);
                 Assert.Contains("PID 0x100 -> 0x9FF", log);
                 Assert.Contains("PID 0x101 -> 0xA00", log);
-                Patch(source, target, false, false, 100, dialogs);
+                Patch(source, target, false, false, "100", dialogs);
                 Assert.Equal(100 * 188, new FileInfo(target).Length);
+                Patch(source, target, false, false, "", dialogs);
+                Assert.Equal("Bitte eine Zahl als max. Paketanzahl angeben!", dialogs.Messages.Last());
             }
         }
     }

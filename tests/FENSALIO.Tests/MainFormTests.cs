@@ -176,6 +176,17 @@ namespace FENSALIO.Tests
             Assert.Contains("<Title>Film</Title>", File.ReadAllText(Path.Combine(dir, "info.xml")));
             Assert.Equal(724, new FileInfo(Path.Combine(dir, "aufnahme.ifo")).Length);
             Assert.True(new FileInfo(Path.Combine(dir, "~aufnahme", "aufnahme.idx")).Length > 16 * 50);
+            // A part that holds no whole packets is named; an index that another reader holds is read.
+            string part = Path.Combine(dir, "~aufnahme", "aufnahme00.trp");
+            File.AppendAllText(part, "x");
+            using (File.OpenRead(Path.Combine(dir, "~aufnahme", "aufnahme.idx")))
+            using (RepairForm repair = new RepairForm(dir))
+            {
+                Ui.Click(repair, "btnAnalyse_Click");
+                analysis = Ui.Get<TextBox>(repair, "txtResult").Text;
+            }
+            Assert.StartsWith("aufnahme00.trp hat falsche Größe! (nicht durch 188 teilbar)\r\nGröße: " + (new FileInfo(Ui.Ts169).Length + 1).ToString("N0"), analysis);
+            Assert.Contains("aufnahme.idx scheint in Ordnung zu sein.", analysis);
         }
 
         [Fact]
