@@ -37,14 +37,6 @@ namespace FENSALIO
 		public static int[] AudioBitRates = new int[] { 192, 224, 256, 320, 384, 448 };
 
 
-		// ====================================================================================================
-		// static constructor
-		// ====================================================================================================
-
-		static Common()
-		{
-		}
-
 		public static long ONE_MB = 1048576;
 		public static long ONE_GB = Common.ONE_MB * 1024;
 		public static long TS_PACKET_SIZE = 188;
@@ -147,13 +139,13 @@ namespace FENSALIO
 			// one hour (3600000 ms) that is about 1.5865 packets per ms, so the entry at 100 ms
 			// holds 158.
 			long TsPackets = mi.FileSize / Common.TS_PACKET_SIZE;
-			double tsPerMSec = (double)TsPackets / (double)mi.PlayTimeMSec;
+			double tsPerMSec = (double)TsPackets / mi.PlayTimeMSec;
 			// Writes one pair of 64-bit values every 100 ms: the time, then the estimated packet
 			// offset, 16 bytes per entry. A play time of zero or less writes an empty file, and
 			// the loop never uses the division result.
 			for (long i = 0; i < mi.PlayTimeMSec; i += 100)
 			{
-				bw.Write((long)i);
+				bw.Write(i);
 				bw.Write((long)(i * tsPerMSec));
 			}
 			bw.Close();
@@ -174,10 +166,10 @@ namespace FENSALIO
 			// Number of transport files the recording spans, using integer division plus one. A
 			// size that is an exact multiple of MAX_TRP_LEN still counts one extra file, and a
 			// zero size gives 1.
-			bw.Write((long)(mi.FileSize / Common.MAX_TRP_LEN + 1));
+			bw.Write(mi.FileSize / Common.MAX_TRP_LEN + 1);
 			for (int i = 0; i < 31; i++)
 				bw.Write((long)0);
-			bw.Write((int)0);
+			bw.Write(0);
 			bw.Write((byte)0x44);
 			bw.Write((byte)0x65);
 			bw.Write((byte)0x73);
@@ -193,7 +185,7 @@ namespace FENSALIO
 			bw.Write((byte)0x00);
 			bw.Write((byte)0x00);
 			int audioEntryCount = 2 + mi.Audio.Count;
-			bw.Write((int)audioEntryCount);
+			bw.Write(audioEntryCount);
 			for (int i = 0; i < mi.Audio.Count; i++)
 			{
 				int value = 0;
@@ -205,21 +197,22 @@ namespace FENSALIO
 				{
 					value = 4;
 				}
-				bw.Write((int)value);
-				// Audio stream identifiers start at 2560 and follow the order of mi.Audio.
-				bw.Write((int)(2560 + i));
+				bw.Write(value);
+				// Audio stream identifiers start at TsPatcher.FirstAudioPid and follow the order of
+				// mi.Audio.
+				bw.Write(TsPatcher.FirstAudioPid + i);
 			}
 			int streamType = (mi.Video.Codec == "AVC") ? 0x0B : 0x02;
-			bw.Write((int)streamType);
-			bw.Write((int)2559);
-			bw.Write((int)16);
-			bw.Write((int)100);
+			bw.Write(streamType);
+			bw.Write(TsPatcher.VideoPid);
+			bw.Write(16);
+			bw.Write(100);
 			// Each audio stream and the two fixed pairs after the loop take two ints, so the table
 			// holds 2 * audioEntryCount ints. This pads it to 34 ints. With more than 15 audio
 			// streams the count goes negative, the loop is skipped and the block grows past 34.
 			for (int i = 0; i < 34 - audioEntryCount*2; i++)
 			{
-				bw.Write((int)0);
+				bw.Write(0);
 			}
 			for (int i = 0; i < 8; i++)
 				bw.Write((byte)0xFF);
