@@ -30,7 +30,7 @@ namespace FENSALIO
             int BufSize = (int)Common.TS_PACKET_SIZE * 10000;
             // Negative until the first PCR is seen, then it holds that first PCR as the time
             // origin.
-            long PTSperIdx = -100;
+            long FirstPTS = -100;
             long Start = 0;
             long PlayLength = 0;
 
@@ -42,7 +42,7 @@ namespace FENSALIO
             long PTS = 0;
             int BytesRead;
 
-            DateTime Start2 = DateTime.Now;
+            DateTime StartTime = DateTime.Now;
 
             while ((BytesRead = TSFile.Read(TSBuffer, 0, BufSize)) > 0)
             {
@@ -67,8 +67,8 @@ namespace FENSALIO
                         PTS += TSBuffer[i + 11];
 
 
-                        if (PTSperIdx < 0)                                // start
-                            PTSperIdx = Start = PTS;
+                        if (FirstPTS < 0)                                // start
+                            FirstPTS = Start = PTS;
 
                         // 27000 ticks make 1 ms, so an entry is written after at least 90 ms of
                         // clock.
@@ -76,7 +76,7 @@ namespace FENSALIO
                         {
                             // The time of this packet since the origin; for example, PTS - origin =
                             // 2430000 gives 90 ms.
-                            PlayLength = (PTS - PTSperIdx) / 27000;
+                            PlayLength = (PTS - FirstPTS) / 27000;
                             TimeSpan TSOffset = System.TimeSpan.FromMilliseconds(PlayLength);
                             Debug.WriteLine("#" + ReadPos.ToString("D8") + "  TS: " + TSOffset.ToString() + "  " + Count);
 
@@ -94,10 +94,10 @@ namespace FENSALIO
                 }
             }
 
-            Debug.WriteLine("Länge: " + ((PTS - PTSperIdx) / 27000).ToString());
+            Debug.WriteLine("Länge: " + ((PTS - FirstPTS) / 27000).ToString());
 
 
-            TimeSpan Dauer = DateTime.Now - Start2;
+            TimeSpan Dauer = DateTime.Now - StartTime;
             Debug.WriteLine("Dauer: " + Dauer.ToString());
 
             IdxWriter.Close();
