@@ -141,8 +141,7 @@ namespace FENSALIO
             // GetTelnetOutput skips.
             tc.ClearSessionLog();
             string command = cboCmd.Text;
-            int pos = -1;
-            pos = command.IndexOf("(");
+            int pos = command.IndexOf("(");
             // Cuts the list label before "(" along with the space in front of it: "ps (Laufende
             // Prozesse)" gives pos 3 and "ps".
             if (pos > 0)

@@ -173,17 +173,18 @@ namespace FENSALIO
 
 				if (read.BaseStream.Length > 16)
 				{
-					// The last 16 bytes are read as two Int64 values; only the second one is used.
+					// The last entry is two Int64 values, its time and its packet number; only the
+					// packet number is used.
 					read.BaseStream.Seek(-16, SeekOrigin.End);
-					long startbyte = read.ReadInt64();
-					long lastuid = read.ReadInt64();
+					long lastTime = read.ReadInt64();
+					long lastPacket = read.ReadInt64();
 
-					long totsize2 = lastuid * Common.TS_PACKET_SIZE;
+					long idxSize = lastPacket * Common.TS_PACKET_SIZE;
 					// Accepts a total size within about 10% of the index's count. For example,
-					// lastuid 1,000,000 gives 188,000,000 bytes and limits of 169,200,000 to
+					// lastPacket 1,000,000 gives 188,000,000 bytes and limits of 169,200,000 to
 					// 206,800,000.
-					long limit1 = totsize2 - (totsize2/100 * 10);
-					long limit2 = totsize2 + (totsize2/100 * 10);
+					long limit1 = idxSize - (idxSize/100 * 10);
+					long limit2 = idxSize + (idxSize/100 * 10);
 
 					if (totsize > limit1 && totsize < limit2) okIdx = true;
 				}
@@ -235,8 +236,7 @@ namespace FENSALIO
 				string endtime = fi.CreationTimeUtc.AddMilliseconds(_infos[0].PlayTimeMSec).ToString("s");
 				string title = System.IO.Path.GetFileName(dir.Substring(0, dir.Length-1));
 
-				int pos = -1;
-				pos = title.IndexOf("-2007-");
+				int pos = title.IndexOf("-2007-");
 				if (pos == -1) pos = title.IndexOf("-2008-");
 				if (pos == -1) pos = title.IndexOf("-2009-");
 				if (pos == -1) pos = title.IndexOf("-2010-");
