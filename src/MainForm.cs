@@ -21,7 +21,6 @@ namespace FENSALIO {
 
         private ListView lvFiles;
 
-        private string[] statusText;
         private string _ftpFile;
         private int _ftpMB;
         #region Designer
@@ -107,14 +106,12 @@ namespace FENSALIO {
             Logger.DeleteLogFile();
             Logger.LogLevel = LogLevel.Debug;
 
-            string _verionFull = Application.ProductVersion;
-            string[] _versionParts = _verionFull.Split('.');
+            string[] versionParts = Application.ProductVersion.Split('.');
 
             // Assumes ProductVersion has at least three dot-separated parts.
-            Text += string.Format(" V{0}.{1}.{2}", _versionParts[0], _versionParts[1], _versionParts[2]);
+            Text += string.Format(" V{0}.{1}.{2}", versionParts[0], versionParts[1], versionParts[2]);
             _programs = new List<string>();
             Settings.Load();
-            statusText = new string[3];
 
             // Settings.Load must provide three connections. Each tab's Tag links it to its
             // connection, and the handlers read the connection from SelectedTab.Tag.
@@ -321,7 +318,6 @@ namespace FENSALIO {
             tc.ClearSessionLog();
             string cmd, info, dirName;
             string[] dirParts;
-            StringBuilder sb = new StringBuilder();
             int count = 0;
             foreach (string fn in ret) {
                 if (fn.StartsWith("/")) {
@@ -435,8 +431,8 @@ namespace FENSALIO {
             SetStatusText(tab, string.Format("{0} Videos{1}  -  Belegter Speicher: {2:N2} GB  -  Freier Speicher: {3:N2} GB",
                 count,
                 noInfoCount > 0 ? " ("+noInfoCount.ToString()+" nicht einlesbar)" : "",
-                (decimal)fileSize / (decimal)Common.ONE_GB,
-                (decimal)freeBytesAvailable / (decimal)Common.ONE_GB));
+                (decimal)fileSize / Common.ONE_GB,
+                (decimal)freeBytesAvailable / Common.ONE_GB));
             return true;
         }
 
@@ -789,8 +785,8 @@ namespace FENSALIO {
             // At most one side is remote here, so ftp belongs to whichever side is remote. It
             // stays null when both are local.
             FtpConnection ftp = null;
-            if (!source.UseFs) ftp = Common.GetFtpConnection((Connection)source);
-            if (!target.UseFs) ftp = Common.GetFtpConnection((Connection)target);
+            if (!source.UseFs) ftp = Common.GetFtpConnection(source);
+            if (!target.UseFs) ftp = Common.GetFtpConnection(target);
             try {
                 if (target.UseFs) {
                     Directory.CreateDirectory(tFullPath);
