@@ -159,18 +159,18 @@ namespace FENSALIO
 
 			tsbActive.DisplayStyle = (Width < 200 ? ToolStripItemDisplayStyle.Image : ToolStripItemDisplayStyle.ImageAndText);
 			#region Video berechnen
-			decimal RateX = (decimal)_mfi.TargetVideoResX / (decimal)_mfi.Video.ResolutionX;
-			decimal RateSource = (decimal)_mfi.Video.ResolutionX / (decimal)_mfi.Video.ResolutionY;
+			decimal RateX = (decimal)_mfi.TargetVideoResX / _mfi.Video.ResolutionX;
+			decimal RateSource = (decimal)_mfi.Video.ResolutionX / _mfi.Video.ResolutionY;
 			// This reduces to the source height scaled by the target-to-source width ratio. For
 			// example, a 720x576 source with a 1280 target gives 576 * 1.777 = 1024, which is 500
 			// high at 50%.
-			int calcX = (int)((decimal)_mfi.Video.ResolutionX / RateSource * RateX);
-			int heiOff = ((calcX / 100) * (_scale[scale]));
+			int calcY = (int)(_mfi.Video.ResolutionX / RateSource * RateX);
+			int videoY = ((calcY / 100) * (_scale[scale]));
 			pnlVideo.Width = windowX;
-			pnlVideo.Height = heiOff;
+			pnlVideo.Height = videoY;
 			// The video area is centred vertically inside the screen panel, leaving letterbox
 			// bars.
-			pnlVideo.Top = (pnlScreen.Height - heiOff) / 2;
+			pnlVideo.Top = (pnlScreen.Height - videoY) / 2;
 			#endregion
 
 			// This is null when the video window could not be attached, so only the panel is
