@@ -240,17 +240,17 @@ namespace FENSALIO
 
 		private void btnBrowseSource_Click(object sender, System.EventArgs e)
 		{
-			OpenFileDialog m = new OpenFileDialog();
-			if (m.ShowDialog()==DialogResult.Cancel)return;
-			txtInputfile.Text = m.FileName;
+			OpenFileDialog dlg = new OpenFileDialog();
+			if (dlg.ShowDialog()==DialogResult.Cancel)return;
+			txtInputfile.Text = dlg.FileName;
 		}
 
 		private void btnBrowseTarget_Click(object sender, System.EventArgs e)
 		{
-			OpenFileDialog m = new OpenFileDialog();
-			m.CheckFileExists = false;
-			if (m.ShowDialog()==DialogResult.Cancel)return;
-			txtTargetfile.Text = m.FileName;
+			OpenFileDialog dlg = new OpenFileDialog();
+			dlg.CheckFileExists = false;
+			if (dlg.ShowDialog()==DialogResult.Cancel)return;
+			txtTargetfile.Text = dlg.FileName;
 
 		}
 
@@ -274,9 +274,8 @@ namespace FENSALIO
 				// Lets the disabled Start button repaint before PatchTS is called.
 				Application.DoEvents();
 
-				TsPatcher m = new TsPatcher(txtInputfile.Text,txtTargetfile.Text,chkPatchSource.Checked,chkDebug.Checked,maxPackets);
-				TsPatcher.TsPatcherProgressDelegate p = new TsPatcher.TsPatcherProgressDelegate(Ts_Progress);
-				m.PatchTS(p);
+				TsPatcher patcher = new TsPatcher(txtInputfile.Text,txtTargetfile.Text,chkPatchSource.Checked,chkDebug.Checked,maxPackets);
+				patcher.PatchTS(new TsPatcher.TsPatcherProgressDelegate(Ts_Progress));
 				MessageBox.Show("Fertig!");
 				pbProgress.Value = 0;
 				btnGo.Enabled = true;
@@ -313,8 +312,8 @@ namespace FENSALIO
 
 		private void btnGetPcr_Click(object sender, System.EventArgs e)
 		{
-			IdxGen m = new IdxGen(txtInputfile.Text,"");
-			m.MakeIdxFromTs();
+			IdxGen idxGen = new IdxGen(txtInputfile.Text,"");
+			idxGen.MakeIdxFromTs();
 		}
 	}
 }
