@@ -30,7 +30,7 @@ namespace FENSALIO
         private System.Windows.Forms.TextBox txtFtpPath;
         private System.Windows.Forms.Label lblFtpPath;
         private System.Windows.Forms.Button btnFtpBrowse;
-        private System.Windows.Forms.Button btnVbcBrowse;
+        private System.Windows.Forms.Button btnVlcBrowse;
         private System.Windows.Forms.TextBox txtVlcPath;
         private System.Windows.Forms.Label lblVlcPath;
         private System.Windows.Forms.Button btnTmpBrowse;
@@ -170,7 +170,7 @@ namespace FENSALIO
             this.numPreviewLen = new System.Windows.Forms.NumericUpDown();
             this.chkClearTemp = new System.Windows.Forms.CheckBox();
             this.btnTmpBrowse = new System.Windows.Forms.Button();
-            this.btnVbcBrowse = new System.Windows.Forms.Button();
+            this.btnVlcBrowse = new System.Windows.Forms.Button();
             this.txtTmpPath = new System.Windows.Forms.TextBox();
             this.lblTmpPath = new System.Windows.Forms.Label();
             this.txtVlcPath = new System.Windows.Forms.TextBox();
@@ -463,15 +463,15 @@ namespace FENSALIO
             this.btnTmpBrowse.UseVisualStyleBackColor = true;
             this.btnTmpBrowse.Click += new System.EventHandler(this.btnTmpBrowse_Click);
             // 
-            // btnVbcBrowse
+            // btnVlcBrowse
             // 
-            this.btnVbcBrowse.Location = new System.Drawing.Point(411, 8);
-            this.btnVbcBrowse.Name = "btnVbcBrowse";
-            this.btnVbcBrowse.Size = new System.Drawing.Size(25, 23);
-            this.btnVbcBrowse.TabIndex = 2;
-            this.btnVbcBrowse.Text = "...";
-            this.btnVbcBrowse.UseVisualStyleBackColor = true;
-            this.btnVbcBrowse.Click += new System.EventHandler(this.btnVlcBrowse_Click);
+            this.btnVlcBrowse.Location = new System.Drawing.Point(411, 8);
+            this.btnVlcBrowse.Name = "btnVlcBrowse";
+            this.btnVlcBrowse.Size = new System.Drawing.Size(25, 23);
+            this.btnVlcBrowse.TabIndex = 2;
+            this.btnVlcBrowse.Text = "...";
+            this.btnVlcBrowse.UseVisualStyleBackColor = true;
+            this.btnVlcBrowse.Click += new System.EventHandler(this.btnVlcBrowse_Click);
             // 
             // txtTmpPath
             // 
@@ -934,7 +934,7 @@ namespace FENSALIO
             this.tabProcession.Controls.Add(this.lblPreviewLen);
             this.tabProcession.Controls.Add(this.btnTmpBrowse);
             this.tabProcession.Controls.Add(this.lblPreviewSeconds);
-            this.tabProcession.Controls.Add(this.btnVbcBrowse);
+            this.tabProcession.Controls.Add(this.btnVlcBrowse);
             this.tabProcession.Controls.Add(this.txtVlcPath);
             this.tabProcession.Controls.Add(this.txtTmpPath);
             this.tabProcession.Controls.Add(this.lblTmpPath);
@@ -1714,7 +1714,6 @@ namespace FENSALIO
         /// </summary>
         private void btnFtpBrowse_Click(object sender, EventArgs e)
         {
-            // Reserved for future use.
             this.Cursor = Cursors.WaitCursor;
             Application.DoEvents();
 
