@@ -92,7 +92,7 @@ namespace FENSALIO
                 pbProgress.Value = 0;
                 // The maximum is whole megabytes, rounded down, so a total under 1 MB gives a
                 // maximum of 0 and the last partial megabyte is never shown.
-                pbProgress.Maximum = (int)(totalSize / (1024 * 1024));
+                pbProgress.Maximum = (int)(totalSize / Common.ONE_MB);
                 using (FileStream fsOut = new FileStream(txtOutputFile.Text.Trim(), FileMode.Create))
                 {
                     long totalRead = 0;
@@ -151,7 +151,7 @@ namespace FENSALIO
                     }
 
                     pbProgress.Value = 0;
-                    pbProgress.Maximum = (int)(totalSize / (1024 * 1024));
+                    pbProgress.Maximum = (int)(totalSize / Common.ONE_MB);
 
 
                     using (FileStream fsOut = new FileStream(txtOutputFile.Text.Trim(), FileMode.Create))
@@ -233,7 +233,7 @@ namespace FENSALIO
 				{
 					totalRead += read;
 					fsOut.Write(data, 0, read);
-					UpdateStatus((int)(totalRead / (1024 * 1024)));
+					UpdateStatus((int)(totalRead / Common.ONE_MB));
 				}
 			}
 			
@@ -247,9 +247,9 @@ namespace FENSALIO
             // countBytes is compared against the whole bar rather than the current file, so after
             // the first file the test almost always passes and UpdateStatus does the real
             // filtering.
-            if (countBytes / (1024 * 1024) != pbProgress.Value)
+            if (countBytes / Common.ONE_MB != pbProgress.Value)
             {
-                UpdateStatus((int)((_ftpByteCount + countBytes) / (1024 * 1024)));
+                UpdateStatus((int)((_ftpByteCount + countBytes) / Common.ONE_MB));
             }
         }
 
@@ -261,10 +261,7 @@ namespace FENSALIO
 
         private TrpFile GetFtpFileinfo(FtpDirEntry dir)
         {
-            string filename = dir.Name;
-            long size = dir.Length;
-
-            return new TrpFile { Filename = filename, Size = size };
+            return new TrpFile { Filename = dir.Name, Size = dir.Length };
         }
 
 		private void btnBrowseOutputfile_Click(object sender, System.EventArgs e)
