@@ -53,11 +53,9 @@ namespace FENSALIO
             else
                 name = "";
 
-            FtpDirEntry ret = new FtpDirEntry(isDirectory, accessRights,
+            return new FtpDirEntry(isDirectory, accessRights,
                 linkCount, owner, group, length,
                 date, name);
-
-            return ret;
         }
     }
 }

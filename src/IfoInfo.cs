@@ -22,14 +22,12 @@ namespace FENSALIO
 
         private void IfoInfo_Load(object sender, EventArgs e)
         {
-            String[] file = _files;
-
-            int srce = 0;
-            foreach (String s in file)
+            int col = 0;
+            foreach (String s in _files)
             {
                 Label l = new Label();
                 l.Top = 10;
-                l.Left = (srce * 55) + 10;
+                l.Left = (col * 55) + 10;
                 l.Width = 52;
                 l.Height = 15;
                 // The recording folder's name, as every file is called aufnahme.ifo.
@@ -41,40 +39,40 @@ namespace FENSALIO
                     // discarded.
                     for (int i = 0; i < 144; i++)
                     {
-                        int val = br.ReadInt32();
+                        br.ReadInt32();
                     }
                     int row = 0;
                     int count = br.ReadInt32();
-                    AddLabel(row, srce, String.Format("Anz:{0}", count));
+                    AddLabel(row, col, String.Format("Anz:{0}", count));
                     row += 2;
                     // Reads count - 2 AT/AP pairs; a count of 2 or less reads none and goes straight
                     // to VT.
                     for (int i = 0; i < count - 2; i++)
                     {
                         int at = br.ReadInt32();
-                        AddLabel(row, srce, String.Format("AT:{0:X}", at));
+                        AddLabel(row, col, String.Format("AT:{0:X}", at));
                         row++;
                         int ap = br.ReadInt32();
-                        AddLabel(row, srce, String.Format("AP:{0:X}", ap));
+                        AddLabel(row, col, String.Format("AP:{0:X}", ap));
                         row++;
                     }
                     // Fixed row 12 leaves room for five AT/AP pairs, which fill rows 2 to 11.
                     row = 12;
                     int vt = br.ReadInt32();
-                    AddLabel(row, srce, String.Format("VT:{0:X}", vt));
+                    AddLabel(row, col, String.Format("VT:{0:X}", vt));
                     row++;
                     int vp = br.ReadInt32();
-                    AddLabel(row, srce, String.Format("VP:{0:X}", vp));
+                    AddLabel(row, col, String.Format("VP:{0:X}", vp));
                     row += 2;
                     int x1 = br.ReadInt32();
-                    AddLabel(row, srce, String.Format("X1:{0:X}", x1));
+                    AddLabel(row, col, String.Format("X1:{0:X}", x1));
                     row++;
                     int x2 = br.ReadInt32();
-                    AddLabel(row, srce, String.Format("X2:{0:X}", x2));
+                    AddLabel(row, col, String.Format("X2:{0:X}", x2));
                     row++;
                 }
 
-                srce++;
+                col++;
             }
         }
 

@@ -41,8 +41,7 @@ namespace FENSALIO
                 // Only the hour, minute and second parts are kept, so an offset of a day or more
                 // wraps. A negative offset makes the constructor throw, and the position is then
                 // set to the start.
-                DateTime ppp = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, tspp.Hours, tspp.Minutes, tspp.Seconds);
-                dtpPlayPosition.Value = ppp;
+                dtpPlayPosition.Value = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, tspp.Hours, tspp.Minutes, tspp.Seconds);
             }
             catch { btnResetPlayPosition_Click(null, EventArgs.Empty); }
 
