@@ -558,9 +558,9 @@ namespace FENSALIO
                     string aLanguageID = "";
                     string aLanguageName = "Deutsch";
                     string aLanguageShort = "ger";
-                    // Holds the index of the sampling-rate token: 7 when the line has a language
-                    // (8 tokens), otherwise 6.
-                    int aBitRate = 7;
+                    // Holds the index of the aid token: 7 when the line has a language (8 tokens),
+                    // otherwise 6.
+                    int aIdToken = 7;
                     if (tokens.Length == 8)
                     {
                         aLanguageID = tokens[5];
@@ -584,15 +584,14 @@ namespace FENSALIO
                     }
                     else
                     {
-                        aBitRate = 6;
+                        aIdToken = 6;
                     }
-                    // Dots are removed, so "48.000" becomes 48000.
-                    int aSamplingrate = int.Parse(tokens[aBitRate].Replace(".", ""));
+                    // The dot that ends the line is removed, so "128." becomes 128.
+                    int aId = int.Parse(tokens[aIdToken].Replace(".", ""));
                     int AudioTargetType = GetAudioTargetType(aCodec, aChannels);
 
-                    // Bit rate and channel count are passed differently than in LoadFile; the
-                    // parsed sampling rate sits in the seventh argument.
-                    _audio.Add(new AudioInfo(aCodec, aChannels, 0, 0, aLanguageName, aLanguageShort, aSamplingrate, false, AudioTargetType));
+                    // Bit rate and sampling rate are not read here; the aid is the stream's Id.
+                    _audio.Add(new AudioInfo(aCodec, aChannels, 0, 0, aLanguageName, aLanguageShort, aId, false, AudioTargetType));
                 }
             }
 
